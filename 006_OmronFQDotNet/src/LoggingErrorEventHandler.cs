@@ -1,0 +1,7 @@
+namespace Omron.FQDotNet
+{
+    /// <summary>
+    /// Reports a logging failure with its error code.
+    /// </summary>
+    public delegate void LoggingErrorEventHandler(object sender, int errorCode);
+}
