@@ -62,3 +62,11 @@ namespace Omron.FQDotNet
         }
     }
 }
+
+namespace Omron.FQDotNet
+{
+    /// <summary>
+    /// Raised when a sensor operation completes.
+    /// </summary>
+    public delegate void SensorOperationCompletedEventHandler(object sender, SensorOperationCompletedEventArgs e);
+}

@@ -46,13 +46,13 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             {
                 // Repeat calls while already in calibration do nothing. This keeps sceneNo holding
                 // the scene from before the first Begin, not the calibration scene.
-                return Constants.SUCCESS;
+                return CommErr.Normal;
             }
 
             // 現在実行上のシーン番号を取得する
             this.sendData = new byte[0];
             int r = this.model.comm.SendRecv(this.model.commId.CmdGetScnNo, this.sendData, out this.recvData);
-            if (r != Constants.SUCCESS)
+            if (r != CommErr.Normal)
             {
                 return r;
             }
@@ -66,7 +66,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // EndSettingCalibration sends flag 0 with the saved scene to return.
             r = this.model.comm.SendRecv(this.model.commId.CmdSwicthCtrlScnGrp, 1, calibrationNo, this.sendData, out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 // The flag is set only once the switch succeeds. If the switch fails, a retry of
                 // Begin re-reads the scene instead of being skipped.
@@ -86,7 +86,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             {
                 // Calling End without a successful Begin returns success without touching the
                 // sensor. sceneNo would be unset at this point anyway.
-                return Constants.SUCCESS;
+                return CommErr.Normal;
             }
 
             // キャリブ実行状態から開始前のシーンに戻る
@@ -94,7 +94,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // Restores the scene saved by BeginSettingCalibration.
             int r = this.model.comm.SendRecv(this.model.commId.CmdSwicthCtrlScnGrp, 0, this.sceneNo, this.sendData, out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 // On a failed switch back the flag stays set. End can then be retried, and a new
                 // Begin is still skipped.
@@ -117,9 +117,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             this.sendData = new byte[0];
 
-            int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData, (byte)UNIT_NO, refId, (byte)Constants.ELEMENT_OUT_DATA_TYPE_INT, this.sendData, out this.recvData);
+            int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData, (byte)UNIT_NO, refId, (byte)DataType.TYPE_INT, this.sendData, out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 // Reads the first 4 bytes of the reply as the value, in this machine's byte order.
                 data = BitConverter.ToInt32(this.recvData, 0);
@@ -140,9 +140,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             this.sendData = new byte[0];
 
-            int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData, (byte)UNIT_NO, refId, (byte)Constants.ELEMENT_OUT_DATA_TYPE_DOUBLE, this.sendData, out this.recvData);
+            int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData, (byte)UNIT_NO, refId, (byte)DataType.TYPE_DOUBLE, this.sendData, out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 // Truncating cast: the value crosses the wire as a double, so only the whole part
                 // survives. 3.9 becomes 3. A negative value or one above 4294967295 gives an
@@ -165,9 +165,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             this.sendData = new byte[0];
 
-            int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData, (byte)UNIT_NO, refId, (byte)Constants.ELEMENT_OUT_DATA_TYPE_DOUBLE, this.sendData, out this.recvData);
+            int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData, (byte)UNIT_NO, refId, (byte)DataType.TYPE_DOUBLE, this.sendData, out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 data = BitConverter.ToDouble(this.recvData, 0);
             }
@@ -188,9 +188,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             this.sendData = new byte[0];
 
-            int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData, (byte)UNIT_NO, refId, (byte)Constants.ELEMENT_OUT_DATA_TYPE_BYTES, this.sendData, out this.recvData);
+            int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData, (byte)UNIT_NO, refId, (byte)DataType.TYPE_IPADDRESS, this.sendData, out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 // The copy keeps the returned array separate from the recvData field, which the
                 // next call overwrites.
@@ -220,13 +220,13 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData,
                                     (byte)UNIT_NO,
                                     refId,
-                                    (byte)Constants.ELEMENT_OUT_DATA_TYPE_INT,
+                                    (byte)DataType.TYPE_INT,
                                     (byte)1,
                                     calibNo,
                                     this.sendData,
                                     out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 data = BitConverter.ToInt32(this.recvData, 0);
             }
@@ -250,13 +250,13 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData,
                                     (byte)UNIT_NO,
                                     refId,
-                                    (byte)Constants.ELEMENT_OUT_DATA_TYPE_DOUBLE,
+                                    (byte)DataType.TYPE_DOUBLE,
                                     (byte)1,
                                     calibNo,
                                     this.sendData,
                                     out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 // Same truncating double-to-UInt32 cast as the main-scene UInt32 getter. The
                 // sensor returns a double, and the fraction is dropped.
@@ -282,13 +282,13 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData,
                                     (byte)UNIT_NO,
                                     refId,
-                                    (byte)Constants.ELEMENT_OUT_DATA_TYPE_DOUBLE,
+                                    (byte)DataType.TYPE_DOUBLE,
                                     (byte)1,
                                     calibNo,
                                     this.sendData,
                                     out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 data = BitConverter.ToDouble(this.recvData, 0);
             }
@@ -312,13 +312,13 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int r = this.model.comm.SendRecv(this.model.commId.CmdGetOutData,
                                     (byte)UNIT_NO,
                                     refId,
-                                    (byte)Constants.ELEMENT_OUT_DATA_TYPE_BYTES,
+                                    (byte)DataType.TYPE_IPADDRESS,
                                     (byte)1,
                                     calibNo,
                                     this.sendData,
                                     out this.recvData);
 
-            if (r == Constants.SUCCESS)
+            if (r == CommErr.Normal)
             {
                 data = new byte[this.recvData.Length];
                 Array.Copy(this.recvData, data, this.recvData.Length);
@@ -344,7 +344,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData,
                                              (byte)UNIT_NO,
                                              refId,
-                                             (byte)Constants.ELEMENT_OUT_DATA_TYPE_INT,
+                                             (byte)DataType.TYPE_INT,
                                              (byte)0,
                                              this.sendData,
                                              out this.recvData);
@@ -363,7 +363,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // Four bytes in this machine's byte order, tagged with the INT element type.
             this.sendData = BitConverter.GetBytes(data);
 
-            int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData, (byte)UNIT_NO, refId, (byte)Constants.ELEMENT_OUT_DATA_TYPE_INT, this.sendData, out this.recvData);
+            int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData, (byte)UNIT_NO, refId, (byte)DataType.TYPE_INT, this.sendData, out this.recvData);
 
             return r;
         }
@@ -381,7 +381,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // fits exactly in a double, so nothing is lost on the way out.
             this.sendData = BitConverter.GetBytes((double)data);
 
-            int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData, (byte)UNIT_NO, refId, (byte)Constants.ELEMENT_OUT_DATA_TYPE_DOUBLE, this.sendData, out this.recvData);
+            int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData, (byte)UNIT_NO, refId, (byte)DataType.TYPE_DOUBLE, this.sendData, out this.recvData);
 
             return r;
         }
@@ -396,7 +396,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             this.sendData = BitConverter.GetBytes(data);
 
-            int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData, (byte)UNIT_NO, refId, (byte)Constants.ELEMENT_OUT_DATA_TYPE_DOUBLE, this.sendData, out this.recvData);
+            int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData, (byte)UNIT_NO, refId, (byte)DataType.TYPE_DOUBLE, this.sendData, out this.recvData);
 
             return r;
         }
@@ -414,7 +414,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             this.sendData = new byte[data.Length];
             Array.Copy(data, this.sendData, data.Length);
 
-            int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData, (byte)UNIT_NO, refId, (byte)Constants.ELEMENT_OUT_DATA_TYPE_BYTES, this.sendData, out this.recvData);
+            int r = this.model.comm.SendRecv(this.model.commId.CmdSetOutData, (byte)UNIT_NO, refId, (byte)DataType.TYPE_IPADDRESS, this.sendData, out this.recvData);
 
             return r;
         }

@@ -65,12 +65,12 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             // A second begin while one is open does nothing, so the sensor never gets two
             // backup-start commands for one session.
             if (this.runBeginSettingCamera) {
-                return Local.Def.RET_SUCCESS;
+                return CommErr.Normal;
             }
             // The flag is set only after the sensor confirms the backup start, so a failed start
             // leaves the class able to retry.
             int ret = this.BackupStartCameraUnit();
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 this.runBeginSettingCamera = true;
             }
             return ret;
@@ -92,12 +92,12 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             // unmatched end calls are harmless.
             if (!this.runBeginSettingCamera)
             {
-                return Local.Def.RET_SUCCESS;
+                return CommErr.Normal;
             }
             // The flag stays set when the end command fails, so the caller can retry the end with
             // the same or the other mode.
             int ret = this.BackupEndCameraUnit(mode);
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 this.runBeginSettingCamera = false;
             }
             return ret;
@@ -114,8 +114,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamData, refNo, Local.Def.VALUE_TYPE_INT, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamData, refNo, (int)DataType.TYPE_INT, sendData, out recvData);
+            if (ret == CommErr.Normal) {
                 // The first four bytes of the reply are read as an Int32 in the machine's byte
                 // order; bytes after them are ignored.
                 data = BitConverter.ToInt32(recvData, 0);
@@ -133,8 +133,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamData, refNo, Local.Def.VALUE_TYPE_DOUBLE, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamData, refNo, (int)DataType.TYPE_DOUBLE, sendData, out recvData);
+            if (ret == CommErr.Normal) {
                 // The first eight bytes of the reply are read as a double in the machine's byte
                 // order.
                 data = BitConverter.ToDouble(recvData, 0);
@@ -152,8 +152,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamData, refNo, Local.Def.VALUE_TYPE_STRING, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamData, refNo, (int)DataType.TYPE_CHAR, sendData, out recvData);
+            if (ret == CommErr.Normal) {
                 // The whole reply is decoded as ASCII and trailing NUL characters are dropped, so
                 // a zero-padded buffer gives the text without padding.
                 data = System.Text.Encoding.ASCII.GetString(recvData).TrimEnd('\0');
@@ -176,15 +176,15 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         internal int SetCameraData(int refNo, int data, bool noSync) {
             // Integer writes send an empty payload and pass the value as its own argument, unlike
             // the double and string overloads.
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             byte[] sendData = new byte[0];
             //=====Communication process=====
             if (noSync) {
                 // The async command passes an extra true argument that the synchronous path does
                 // not pass.
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamAsync, refNo, Local.Def.VALUE_TYPE_INT, data, sendData, out recvData, true);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamAsync, refNo, (int)DataType.TYPE_INT, data, sendData, out recvData, true);
             } else {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamData, refNo, Local.Def.VALUE_TYPE_INT, data, sendData, out recvData);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamData, refNo, (int)DataType.TYPE_INT, data, sendData, out recvData);
             }
 
             return ret;
@@ -202,14 +202,14 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         /// <param name="data">Stored data value</param>
         /// <param name="noSync">non-sync flag</param>
         internal int SetCameraData(int refNo, double data, bool noSync) {
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             // The double travels as its eight raw bytes in the machine's byte order.
             byte[] sendData = BitConverter.GetBytes(data);
             //=====Communication process=====
             if (noSync) {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamAsync, refNo, Local.Def.VALUE_TYPE_DOUBLE, sendData, out recvData, true);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamAsync, refNo, (int)DataType.TYPE_DOUBLE, sendData, out recvData, true);
             } else {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamData, refNo, Local.Def.VALUE_TYPE_DOUBLE, sendData, out recvData);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamData, refNo, (int)DataType.TYPE_DOUBLE, sendData, out recvData);
             }
 
             return ret;
@@ -227,7 +227,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         /// <param name="data">Stored data value</param>
         /// <param name="noSync">non-sync flag</param>
         internal int SetCameraData(int refNo, string data, bool noSync) {
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             // ASCII encoding turns any character outside ASCII into a question mark before
             // sending.
             byte[] tmpData = System.Text.Encoding.ASCII.GetBytes(data);
@@ -238,9 +238,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
 
             //=====Communication process=====
             if (noSync) {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamAsync, refNo, Local.Def.VALUE_TYPE_STRING, sendData, out recvData, true);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamAsync, refNo, (int)DataType.TYPE_CHAR, sendData, out recvData, true);
             } else {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamData, refNo, Local.Def.VALUE_TYPE_STRING, sendData, out recvData);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamData, refNo, (int)DataType.TYPE_CHAR, sendData, out recvData);
             }
 
             return ret;
@@ -250,7 +250,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         internal int BeginSettingFocus() {
             // Like the camera session, a second begin while focus adjustment is open does nothing.
             if (this.runBeginSettingFocus) {
-                return Local.Def.RET_SUCCESS;
+                return CommErr.Normal;
             }
             byte[] sendData = new byte[0];
             // Focus adjustment needs two steps in this order: choose the focus start image, then
@@ -258,9 +258,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             // failure at the second step leaves the flag clear even though the first command was
             // accepted.
             int ret = this.model.comm.SendRecv(this.model.commId.CmdAutoSetStartImage, AUTOSET_STARTIMAGE_FOCUS, 1, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {		
+            if (ret == CommErr.Normal) {		
                 ret = this.model.comm.SendRecv(this.model.commId.CmdAutoSetInput, AUTOSET_INPUT_FOCUS, sendData, out recvData);
-                if (ret == Local.Def.RET_SUCCESS) {
+                if (ret == CommErr.Normal) {
                     this.runBeginSettingFocus = true;
                 }
             }
@@ -270,12 +270,12 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         /// <summary>[Automation facility camera setting operation] Ends the focus adjustment</summary>
         internal int EndSettingFocus() {
             if (!this.runBeginSettingFocus) {
-                return Local.Def.RET_SUCCESS;
+                return CommErr.Normal;
             }
             byte[] sendData = new byte[0];
             // A single auto-set end command closes the focus adjustment.
             int ret = this.model.comm.SendRecv(this.model.commId.CmdAutoSetEnd, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 this.runBeginSettingFocus = false;
             }
             return ret;
@@ -306,7 +306,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             // Calibration marks are read from camera data location 5001 with value type 3.
             int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamData, 5001, 3, sendData, out recvData);
 
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 // Each eight-byte block of the reply becomes one double, in order. The result
                 // array is fixed at eight entries, so a reply longer than 64 bytes would overrun
                 // it and throw.
@@ -331,7 +331,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         /// <summary>[Automatic equipment for the camera setup operation] Editing ends</summary>
         /// <param name="mode">End mode specification</param>
         private int BackupEndCameraUnit(bool mode) {
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             byte[] sendData = new byte[0];
             // The end command sends ReflectSetting.OK (0) to keep the edits or
             // ReflectSetting.CANCEL (1) to discard them.
@@ -353,8 +353,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamParam, refNo, Local.Def.VALUE_TYPE_INT, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS)
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamParam, refNo, (int)DataType.TYPE_INT, sendData, out recvData);
+            if (ret == CommErr.Normal)
             {
                 data = BitConverter.ToInt32(recvData, 0);
             }
@@ -372,8 +372,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamParam, refNo, Local.Def.VALUE_TYPE_DOUBLE, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamParam, refNo, (int)DataType.TYPE_DOUBLE, sendData, out recvData);
+            if (ret == CommErr.Normal) {
                 data = BitConverter.ToDouble(recvData, 0);
             }
             
@@ -390,8 +390,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamParam, refNo, Local.Def.VALUE_TYPE_STRING, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCamParam, refNo, (int)DataType.TYPE_CHAR, sendData, out recvData);
+            if (ret == CommErr.Normal) {
                 data = System.Text.Encoding.ASCII.GetString(recvData).TrimEnd('\0');
             }
             
@@ -403,10 +403,10 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         /// <param name="data">Stored data value</param>
         internal int SetCameraParameter(int refNo, int data)
         {
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             byte[] sendData = new byte[0];
             //=====Communication process=====
-            ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamParam, refNo, Local.Def.VALUE_TYPE_INT, data, sendData, out recvData);
+            ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamParam, refNo, (int)DataType.TYPE_INT, data, sendData, out recvData);
             
             return ret;
         }
@@ -416,10 +416,10 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         /// <param name="data">Stored data value</param>
         internal int SetCameraParameter(int refNo, double data)
         {
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             byte[] sendData = BitConverter.GetBytes(data);
             //=====Communication process=====
-            ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamParam, refNo, Local.Def.VALUE_TYPE_DOUBLE, sendData, out recvData);
+            ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamParam, refNo, (int)DataType.TYPE_DOUBLE, sendData, out recvData);
 
             return ret;
         }
@@ -429,14 +429,14 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         /// <param name="data">Stored data value</param>
         internal int SetCameraParameter(int refNo, string data)
         {
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             byte[] tmpData = System.Text.Encoding.ASCII.GetBytes(data);
             // The extra zero byte ends the string with a NUL, as in SetCameraData.
             byte[] sendData = new byte[tmpData.Length + 1];
             System.Array.Copy(tmpData, sendData, tmpData.Length);
 
             //=====Communication process=====
-            ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamParam, refNo, Local.Def.VALUE_TYPE_STRING, sendData, out recvData);
+            ret = this.model.comm.SendRecv(this.model.commId.CmdSetCamParam, refNo, (int)DataType.TYPE_CHAR, sendData, out recvData);
 
             return ret;
         }

@@ -28,7 +28,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
 
             int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCommModule, commKind, sendData, out recvData);
 
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 // The first Int32 is a registration flag. The ID at offset 4 is read only when
                 // that flag is nonzero; otherwise the result is 0.
                 int regist = BitConverter.ToInt32(recvData, 0);
@@ -58,12 +58,12 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             //Registered sequentially
             for (int i = 0; i < count; i++) {
                 int ret = this.model.comm.SendRecv(this.model.commId.CmdSetCommModule, commKind, commID + i, sendData, out recvData);
-                if (ret != Local.Def.RET_SUCCESS) {
+                if (ret != CommErr.Normal) {
                     return ret;
                 }
             }
 
-            return Local.Def.RET_SUCCESS;
+            return CommErr.Normal;
         }
 
         /// <summary>[Communication module operation] Acquiring Setting Data for Valid/Invalid</summary>
@@ -78,7 +78,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
 
             int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCommModuleOnOff, commKind, commID, sendData, out recvData);
 
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 // The on/off value is taken from offset 4, not 0; the first four bytes of this
                 // reply are not used.
                 data = BitConverter.ToInt32(recvData, 4);
@@ -109,9 +109,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
 
             byte[] sendData = new byte[0];
 
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCommModuleParameter, commID, sysNo, Local.Def.VALUE_TYPE_INT, sendData, out recvData);
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCommModuleParameter, commID, sysNo, (int)DataType.TYPE_INT, sendData, out recvData);
 
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 data = BitConverter.ToInt32(recvData, 0);
             }
 
@@ -125,7 +125,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         internal int SetCommModuleParameter(int commID, int sysNo, int data) {
             byte[] sendData = new byte[0];
 
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdSetCommModuleParameter, commID, sysNo, Local.Def.VALUE_TYPE_INT, data, sendData, out recvData);
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdSetCommModuleParameter, commID, sysNo, (int)DataType.TYPE_INT, data, sendData, out recvData);
 
             return ret;
         }
@@ -143,7 +143,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
 
             int ret = this.model.comm.SendRecv(this.model.commId.CmdGetCommModuleParameter, commID, sysNo, 4, sendData, out recvData);
 
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 System.Array.Copy(recvData, IPAddress, IPAddress.Length);
             }
 
@@ -175,7 +175,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
 
             int ret = this.model.comm.SendRecv(this.model.commId.CmdCheckConnect, commID, sendData, out recvData);
 
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 data = BitConverter.ToInt32(recvData, 0);
             }
 

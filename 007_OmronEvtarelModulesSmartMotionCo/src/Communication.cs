@@ -1,5 +1,7 @@
 using System;
 using System.Threading;
+using MscCommon;
+using Omron.Evtarel.Services.Util;
 
 namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 {
@@ -33,9 +35,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
         private bool connectFlag;
 
-        private PlatformCLR.PlatformIF mscCom;
+        private PlatformIF mscCom;
 
-        private PlatformCLR.SENSOR_INFO sensorInfo;
+        private SENSOR_INFO sensorInfo;
 
         private PlatformCLR._SOCKET_TYPE socketType;
 
@@ -162,8 +164,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             this.changeRunModeMethod = null;
             this.loggingImageMethod = null;
             this.loggingDataMethod = null;
-            this.mscCom = new PlatformCLR.PlatformIF();
-            this.sensorInfo = new PlatformCLR.SENSOR_INFO();
+            this.mscCom = new PlatformIF();
+            this.sensorInfo = new SENSOR_INFO();
         }
 
         /// <summary>
@@ -212,7 +214,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             // myIp must hold at least ip.c.Length bytes or Array.Copy throws. The local interface
             // is chosen before connecting.
-            PlatformCLR.IP_ADDRESS ip = new PlatformCLR.IP_ADDRESS();
+            IP_ADDRESS ip = new IP_ADDRESS();
 
             Array.Copy(myIp, ip.c, ip.c.Length);
             this.mscCom.UpdateMscNicInfo(ref ip);
@@ -251,7 +253,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// <returns>処理結果/0:成功</returns>
         internal int ConnectSensor(byte[] ipAddress, int portNo, byte[] myIp, DisConnectDelegate method)
         {
-            PlatformCLR.IP_ADDRESS ip = new PlatformCLR.IP_ADDRESS();
+            IP_ADDRESS ip = new IP_ADDRESS();
 
             Array.Copy(myIp, ip.c, ip.c.Length);
             this.mscCom.UpdateMscNicInfo(ref ip);

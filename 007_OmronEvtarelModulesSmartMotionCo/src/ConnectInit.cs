@@ -1,4 +1,5 @@
-using Omron.Evtarel.Modules.SmartMotion.Communicate.Properties;
+using MscCommon;
+using Omron.Evtarel.Services.Util;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -212,7 +213,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             this.tmr = new Timer(timerDelegate);
             // One-shot wait: fires once after SearchSensorWaitTime ms and never repeats, since the
             // period is Infinite.
-            this.tmr.Change(Settings.Default.SearchSensorWaitTime, Timeout.Infinite);
+            this.tmr.Change(Properties.Settings.Default.SearchSensorWaitTime, Timeout.Infinite);
 
             //応答が来る or タイムアップしているまでループ
             this.timeOut = false;
@@ -231,7 +232,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 if (ret < 0)
                 {
                     //受信データ無い時(エラー発生でなく)この場をループ
-                    Thread.Sleep(Settings.Default.RecvLoopDelayTime);
+                    Thread.Sleep(Properties.Settings.Default.RecvLoopDelayTime);
                     // The time-out flag is checked only at the top of the loop, so the wait can
                     // run past its limit by up to one sleep plus one receive.
                     continue;
@@ -376,7 +377,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             TimerCallback timerDelegate = new TimerCallback(this.TickTimer);
             // A new one-shot timer is made for each wait and disposed after it.
             this.tmr = new Timer(timerDelegate);
-            this.tmr.Change(Settings.Default.SetIPAddressWaitTime, Timeout.Infinite);
+            this.tmr.Change(Properties.Settings.Default.SetIPAddressWaitTime, Timeout.Infinite);
 
             //応答が来る or タイムアップしているまでループ
             this.timeOut = false;
@@ -392,7 +393,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 if (ret < 0)
                 {
                     //受信データ無い時(エラー発生でなく)この場をループ
-                    Thread.Sleep(Settings.Default.RecvLoopDelayTime);
+                    Thread.Sleep(Properties.Settings.Default.RecvLoopDelayTime);
                     continue;
                 }
 
@@ -494,7 +495,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             //応答時間を監視するタイマの生成
             TimerCallback timerDelegate = new TimerCallback(this.TickTimer);
             this.tmr = new Timer(timerDelegate);
-            this.tmr.Change(Settings.Default.SetIPAddressWaitTime, Timeout.Infinite);
+            this.tmr.Change(Properties.Settings.Default.SetIPAddressWaitTime, Timeout.Infinite);
 
             //応答が来る or タイムアップしているまでループ
             this.timeOut = false;
@@ -510,7 +511,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 if (ret < 0)
                 {
                     //受信データ無い時(エラー発生でなく)この場をループ
-                    Thread.Sleep(Settings.Default.RecvLoopDelayTime);
+                    Thread.Sleep(Properties.Settings.Default.RecvLoopDelayTime);
                     continue;
                 }
 
@@ -591,7 +592,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             //応答時間を監視するタイマの生成
             TimerCallback timerDelegate = new TimerCallback(this.TickTimer);
             this.tmr = new Timer(timerDelegate);
-            this.tmr.Change(Settings.Default.SetIPAddressWaitTime, Timeout.Infinite);
+            this.tmr.Change(Properties.Settings.Default.SetIPAddressWaitTime, Timeout.Infinite);
 
             //応答が来る or タイムアップしているまでループ
             this.timeOut = false;
@@ -607,7 +608,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 if (ret < 0)
                 {
                     //受信データ無い時(エラー発生でなく)この場をループ
-                    Thread.Sleep(Settings.Default.RecvLoopDelayTime);
+                    Thread.Sleep(Properties.Settings.Default.RecvLoopDelayTime);
                     continue;
                 }
 

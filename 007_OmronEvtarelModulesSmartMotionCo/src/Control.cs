@@ -70,7 +70,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // The image length is announced first. The image bytes are sent only if the sensor
             // accepts that size. A null imageData throws here.
             int result = model.comm.SendRecv(model.commId.CmdAskMeasAgainLogImage, imageData.Length, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 result = model.comm.SendRecv(model.commId.CmdMeasAgainMscImage, imageData, out recvData);
             }
@@ -83,11 +83,11 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             // Repeated starts succeed without another command. The flag is set only after the
             // sensor confirms, so a failed start can be retried.
-            if (runBeginMeasureContinue) return commControlData.RESULT_COMMAND_SUCCEEDED;
+            if (runBeginMeasureContinue) return CommErr.Normal;
 
             byte[] sendData = new byte[] { };
             int result = model.comm.SendRecv(model.commId.CmdStartMeasContinuous, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 runBeginMeasureContinue = true;
             }
@@ -99,11 +99,11 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             // Stopping when this instance never started is a no-op success. The flag is cleared
             // only on confirmed stop.
-            if (!runBeginMeasureContinue) return commControlData.RESULT_COMMAND_SUCCEEDED;
+            if (!runBeginMeasureContinue) return CommErr.Normal;
 
             byte[] sendData = new byte[] { };
             int result = model.comm.SendRecv(model.commId.CmdStopMeasContinous, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 runBeginMeasureContinue = false;
             }
@@ -127,7 +127,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetControlMode, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // The raw Int32 from the sensor is cast without range validation.
                 mode = (RunMode)BitConverter.ToInt32(recvData, 0);
@@ -141,7 +141,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdSetControlMode, (int)mode, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // Listeners are notified only after the sensor accepts the new mode, and only if a
                 // callback is registered.
@@ -174,7 +174,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetAdjMeasMode, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 mode = (MeasureMode)BitConverter.ToInt32(recvData, 0);
             }
@@ -195,7 +195,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetCtrlScnGrpNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 group = (ControlSceneGroup)BitConverter.ToInt32(recvData, 0);
             }
@@ -218,7 +218,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             byte[] sendData = new byte[] { };
             int result = model.comm.SendRecv(model.commId.CmdReset, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // After a successful reset the connection is dropped, because the sensor restarts.
                 // Callers must reconnect before sending further commands.
@@ -234,7 +234,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetDataOut, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 mode = BitConverter.ToInt32(recvData, 0);
             }

@@ -123,6 +123,22 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         Freeze = 3
     };
 
+    /// <summary>Specifies the display mode of adjust mode; the numbers are the sensor's indices (Through 0, Freeze 1).</summary>
+    enum AdjustImageDisplayMode
+    {
+        /// <summary>Logging image: re-measures a logged image.</summary>
+        RePrecorderImage = 2,
+        /// <summary>File image: measures an image sent to the scene.</summary>
+        InputImageToScene = 3
+    };
+
+    /// <summary>Specifies the measurement output setting.</summary>
+    enum MeasureOut
+    {
+        Setting = 0,
+        Measure = 1
+    };
+
 
 
 

@@ -116,13 +116,13 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int result = model.comm.SendRecv(model.commId.CmdFlashAskWriteData, send, out recvData);
             
             // The image is sent only after the sensor accepts the write request.
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // 書き込みに時間がかかるため、タイムアウト設定を変更
                 int timeOut = model.comm.commTimeOut;
                 // Writing flash outlasts the normal timeout; the old value is restored afterwards,
                 // but not if SendRecv throws.
-                model.comm.commTimeOut = Settings.Default.UpdateSensorTimeout;
+                model.comm.commTimeOut = Properties.Settings.Default.UpdateSensorTimeout;
                 // 書き込み実行要求
                 result = model.comm.SendRecv(model.commId.CmdFlashExeWriteData, data, out recvData);
                 // タイムアウトを変更前の値に戻す

@@ -276,7 +276,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // 二重で呼ばれると困るのでチェック
             if (runBeginIOMonitor)
             {
-                return SensorModel.OMRON_FZ_COMM_OK;
+                return CommErr.Normal;
             }
 
             PlibSduModel SduModel;//基本系かFQ接続時１か２かを判別
@@ -285,7 +285,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //現在のカメラユニットがFQか基本系化の確認コマンドを発行し受信データに格納
             errorID = model.comm.SendRecv(model.commId.CmdGetSensorExtUnit, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -318,7 +318,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //調整計測モード取得コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdGetAdjMeasMode, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -328,14 +328,14 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //調整計測モードを表示にする
             errorID = model.comm.SendRecv(model.commId.CmdSetAdjMeasMode, 3, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
 
             //I/Oモニタ開始コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdSwitchIOMonitor, (int)IOmonitorStatus.ON, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -359,7 +359,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //制御対象選択(SDU or FQ)取得コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdGetControlMode, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -377,7 +377,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //I/O制御　パラレルポート正論理出力取得コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdGetPoAll, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -395,7 +395,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //I/O制御　パラレルポート正論理入力取得コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdGetPiAll, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -428,7 +428,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //制御対象選択(SDU or FQ)取得コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdGetControlMode, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -468,7 +468,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int outputData = 0;
 
             errorID = model.comm.SendRecv(model.commId.CmdGetControlMode, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -481,7 +481,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 goto end;
             }
             errorID = model.comm.SendRecv(model.commId.CmdGetPiAll, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -494,7 +494,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             {
                 if (((parallelGetTable[i].kind == portKind) && (parallelGetTable[i].no == portNo)))
                 {
-                    errorID = SensorModel.OMRON_FZ_COMM_OK;
+                    errorID = CommErr.Normal;
                     if ((outputData & (int)parallelGetTable[i].comSignalID) != 0)
                     {
                         value = 1;
@@ -527,7 +527,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] dummySendData = new byte[0];
 
             errorID = model.comm.SendRecv(model.commId.CmdGetControlMode, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -541,7 +541,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             }
 
             errorID = model.comm.SendRecv(model.commId.CmdGetPoAll, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -573,7 +573,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 errorID = -1;
             }
 
-            if (errorID == SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID == CommErr.Normal)
             {
                 byte[] sendData = new byte[0];
                 errorID = model.comm.SendRecv(model.commId.CmdSetPoAll, SigCtlValue, sendData, out recvData);
@@ -593,7 +593,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // BeginIOMonitorで成功しているかどうか
             if (!this.runBeginIOMonitor)
             {
-                return SensorModel.OMRON_FZ_COMM_OK;
+                return CommErr.Normal;
             }
 
             int errorID;
@@ -601,14 +601,14 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //I/Oモニタ停止コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdSwitchIOMonitor, (int)IOmonitorStatus.OFF, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
 
             // 調整計測モードを戻す
             errorID = model.comm.SendRecv(model.commId.CmdSetAdjMeasMode, (int)adjMeasModeBak, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }

@@ -25,7 +25,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // Each SendRecv replaces the shared recvData buffer, so the ident must be decoded here
             // before the title request overwrites it.
             int result = model.comm.SendRecv(model.commId.CmdGetIdProcUnit, itemNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // The ident is ASCII, and trailing NUL padding is trimmed. Any non-ASCII byte
                 // decodes as '?'.
@@ -33,7 +33,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 // The title is requested only if the ident request succeeded. On failure the
                 // returned code is the first failing step's, and itemInfo keeps null fields.
                 result = model.comm.SendRecv(model.commId.CmdGetTitleProcUnit, itemNo, sendData, out recvData);
-                if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+                if (result == CommErr.Normal)
                 {
                     // Titles come back as UTF-16LE (Encoding.Unicode), unlike idents, which are
                     // ASCII.
@@ -53,7 +53,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // The count is fetched first because the two list replies carry no count of their own.
             // Their lengths are checked against it.
             int result = GetMeasItemCount(out count);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 List<string> names = new List<string>(count);
                 List<string> titles = new List<string>(count);
@@ -66,7 +66,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 {
                     result = 34668800;
                 }
-                if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+                if (result == CommErr.Normal)
                 {
                     for (int i = 0; i < count; i++)
                     {
@@ -84,7 +84,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                         result = 34668800;
                     }
 
-                    if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+                    if (result == CommErr.Normal)
                     {
                         for (int i = 0; i < count; i++)
                         {
@@ -117,7 +117,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // ident slots, then 64-byte UTF-16 title slots, with the same 34668800 length-mismatch
             // code.
             int result = GetPreUnitCount(out count);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 List<string> names = new List<string>(count);
                 List<string> titles = new List<string>(count);
@@ -127,7 +127,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 {
                     result = 34668800;
                 }
-                if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+                if (result == CommErr.Normal)
                 {
                     for (int i = 0; i < count; i++)
                     {
@@ -139,7 +139,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                         result = 34668800;
                     }
 
-                    if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+                    if (result == CommErr.Normal)
                     {
                         for (int i = 0; i < count; i++)
                         {
@@ -167,7 +167,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // No count is requested for output items. The count is taken from the reply length
             // instead, and no titles are fetched.
             int result = model.comm.SendRecv(model.commId.CmdGetListIdOutUnit, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // Integer division drops a trailing partial slot. For example, 40 bytes gives 2
                 // items, and the last 8 bytes are ignored. An empty reply gives an empty list.
@@ -194,7 +194,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetProcUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // The count is the first 4 bytes of the reply, read in platform byte order. A
                 // reply shorter than 4 bytes makes BitConverter throw.
@@ -209,7 +209,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetProcUnitNum, sceneNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -221,7 +221,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetProcUnitNum, sceneNo, (int)group, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -235,7 +235,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetMeasUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -248,7 +248,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetMeasUnitNum, sceneNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -261,7 +261,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetMeasUnitNum, sceneNo, (int)group, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -274,7 +274,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetPosUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -287,7 +287,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetPosUnitNum, sceneNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -300,7 +300,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetPosUnitNum, sceneNo, (int)group, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -314,7 +314,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetPreUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -327,7 +327,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetPreUnitNum, sceneNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -340,7 +340,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetPreUnitNum, sceneNo, (int)group, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -353,7 +353,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetOutUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -366,7 +366,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetOutUnitNum, sceneNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -379,7 +379,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetOutUnitNum, sceneNo, (int)group, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -395,7 +395,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetMeasureNumMax, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 itemCountMax = BitConverter.ToInt32(recvData, 0);
             }
@@ -433,7 +433,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // locally with -1 and no delete command is sent. The count comes from the current
             // scene only.
             int result = model.comm.SendRecv(model.commId.CmdGetMeasUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 itemCount = BitConverter.ToInt32(recvData, 0);
                 if (0 <= itemNo && itemNo < itemCount)
@@ -458,7 +458,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int itemCount;
             // Same local range check as RemoveMeasureItem, but against the preceding-item count.
             int result = model.comm.SendRecv(model.commId.CmdGetPreUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 itemCount = BitConverter.ToInt32(recvData, 0);
                 if (0 <= itemNo && itemNo < itemCount)
@@ -481,7 +481,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // The range is checked against the measurement item count before the copy command is
             // sent. Out of range returns -1.
             int result = model.comm.SendRecv(model.commId.CmdGetMeasUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 itemCount = BitConverter.ToInt32(recvData, 0);
                 if (0 <= itemNo && itemNo < itemCount)
@@ -504,7 +504,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // The range is checked against the preceding-item count before the copy command is
             // sent.
             int result = model.comm.SendRecv(model.commId.CmdGetPreUnitNum, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 itemCount = BitConverter.ToInt32(recvData, 0);
                 if (0 <= itemNo && itemNo < itemCount)
@@ -526,7 +526,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetTitleMeasUnit, itemNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // The whole reply is decoded as UTF-16LE and trailing NULs are trimmed. An odd
                 // trailing byte decodes as a replacement character.
@@ -553,7 +553,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] sendData = new byte[] { };
 
             int result = model.comm.SendRecv(model.commId.CmdGetTitlePreUnit, itemNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 itemTitle = System.Text.Encoding.Unicode.GetString(recvData).TrimEnd('\0');
             }
@@ -601,7 +601,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int result, preCount;
 
             result = GetPreUnitCount(out preCount);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // The size passed is 8 bytes per preceding item plus a 16-byte header. With 5
                 // items that is 5*8+16 = 56 bytes. The count is taken immediately before, so it
@@ -620,7 +620,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // The first request returns the reply size as an Int32, which is then passed to the
             // list request. If the first request fails, listLogSW stays empty.
             result = model.comm.SendRecv(model.commId.CmdAskGetPreLogSW, itemNo, dataType, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
                 result = model.comm.SendRecv(model.commId.CmdGetListPreLogSW, itemNo, dataType, sendData, out listLogSW, count);
@@ -635,7 +635,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int result, measCount;
 
             result = GetMeasItemCount(out measCount);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // The size is 8 bytes per measurement item plus 16. For example, 10 items gives 96
                 // bytes.
@@ -651,7 +651,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             int result, count;
 
             result = model.comm.SendRecv(model.commId.CmdAskGetMeasLogSW, itemNo, dataType, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
                 result = model.comm.SendRecv(model.commId.CmdGetListMeasLogSW, itemNo, dataType, sendData, out listLogSW, count);
@@ -666,7 +666,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             int outCount;
             int result = GetOutUnitCount(out outCount);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // The size is 8 bytes per output item plus 16. For example, 0 items gives 16
                 // bytes.
@@ -683,7 +683,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // This uses the same two-step pattern as the preceding and measurement lists: ask for
             // the size, then fetch that many bytes.
             int result = model.comm.SendRecv(model.commId.CmdAskGetOutputLogSW, itemNo, dataType, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
                 result = model.comm.SendRecv(model.commId.CmdGetListOutputLogSW, itemNo, dataType, sendData, out listLogSW, count);
@@ -697,7 +697,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             itemIdent = null;
 
             int result = model.comm.SendRecv(model.commId.CmdGetIdMeasUnit, itemNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 // The whole reply is the ASCII ident with NUL padding trimmed. itemIdent stays
                 // null if the request fails.
@@ -712,7 +712,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             itemIdent = null;
 
             int result = model.comm.SendRecv(model.commId.CmdGetIdPreUnit, itemNo, sendData, out recvData);
-            if (result == commControlData.RESULT_COMMAND_SUCCEEDED)
+            if (result == CommErr.Normal)
             {
                 itemIdent = System.Text.Encoding.ASCII.GetString(recvData, 0, recvData.Length).TrimEnd('\0');
             }

@@ -105,7 +105,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             int result = model.comm.SendRecv(model.commId.CmdGetLoggingStatus, (int)LoggingKind.IMAGE , send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // The status is 0 while logging is running and 1 while it is stopped.
                 status = BitConverter.ToInt32(recvData, 0);
@@ -163,7 +163,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             int result = model.comm.SendRecv(model.commId.CmdGetLoggingStatus, (int)LoggingKind.DATA , send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 status = BitConverter.ToInt32(recvData, 0);
             }
@@ -184,7 +184,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // EndGetLoggingImage can detach the caller on its own.
             model.comm.loggingImageMethod = new DelegateGetLoggingImageOnAsk(this.GetLoggingImageOnAsk);
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             int result = model.comm.SendRecv(model.commId.CmdGetLogImageNum, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -223,7 +223,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // send.
             int result = model.comm.SendRecv(model.commId.CmdAskGetMultiLogImage, count, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // The sensor may offer fewer images than requested; 0 skips the transfer and
                 // leaves logImages empty.
@@ -251,7 +251,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             model.comm.loggingImageMethod = null;
             loggingImageMethod = null;
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             loggingDataMethod = method;
             model.comm.loggingDataMethod = new DelegateGetLoggingDataOnAsk(this.GetLoggingDataOnAsk);
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             int result = model.comm.SendRecv(model.commId.CmdGetLogDataNum, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 count = BitConverter.ToInt32(recvData, 0);
             }
@@ -297,7 +297,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             model.comm.loggingDataMethod = null;
             loggingDataMethod = null;
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>

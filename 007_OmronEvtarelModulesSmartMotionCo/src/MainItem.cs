@@ -39,7 +39,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         internal override int EndSettingParameter(bool mode)
         {
             byte[] sendData = new byte[0];
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             // The end command sends 0 to reflect the edits and 1 to cancel them, the same codes as
             // the camera session.
             if (mode)
@@ -62,8 +62,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetMeasData, this.itemNo, refNo, Local.Def.VALUE_TYPE_INT, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetMeasData, this.itemNo, refNo, (int)DataType.TYPE_INT, sendData, out recvData);
+            if (ret == CommErr.Normal) {
                 data = BitConverter.ToInt32(recvData, 0);
             }
             
@@ -79,8 +79,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetMeasData, this.itemNo, refNo, Local.Def.VALUE_TYPE_DOUBLE, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetMeasData, this.itemNo, refNo, (int)DataType.TYPE_DOUBLE, sendData, out recvData);
+            if (ret == CommErr.Normal) {
                 data = BitConverter.ToDouble(recvData, 0);
             }
             
@@ -96,8 +96,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             byte[] sendData = new byte[0];
 
             //=====Communication process=====
-            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetMeasData, itemNo, refNo, Local.Def.VALUE_TYPE_STRING, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            int ret = this.model.comm.SendRecv(this.model.commId.CmdGetMeasData, itemNo, refNo, (int)DataType.TYPE_CHAR, sendData, out recvData);
+            if (ret == CommErr.Normal) {
                 data = System.Text.Encoding.ASCII.GetString(recvData).TrimEnd('\0');
             }
             
@@ -114,7 +114,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
 
             //=====Communication process=====
             int ret = this.model.comm.SendRecv(this.model.commId.CmdGetMeasData, itemNo, refNo, 5, sendData, out recvData);
-            if (ret == Local.Def.RET_SUCCESS) {
+            if (ret == CommErr.Normal) {
                 // The reply is decoded as little-endian UTF-16, and trailing NUL characters are
                 // removed.
                 data = System.Text.Encoding.Unicode.GetString(recvData).TrimEnd('\0');
@@ -130,11 +130,11 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         internal override int SetItemParameter(int refNo, int data, bool noSync) {
             byte[] sendData = new byte[0];
             //=====Communication process=====
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             if (noSync) {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasAsync, itemNo, refNo, Local.Def.VALUE_TYPE_INT, data, sendData, out recvData, true);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasAsync, itemNo, refNo, (int)DataType.TYPE_INT, data, sendData, out recvData, true);
             } else {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasData, itemNo, refNo, Local.Def.VALUE_TYPE_INT, data, sendData, out recvData);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasData, itemNo, refNo, (int)DataType.TYPE_INT, data, sendData, out recvData);
             }
             
             return ret;
@@ -147,11 +147,11 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
         internal override int SetItemParameter(int refNo, double data, bool noSync) {
             byte[] sendData = BitConverter.GetBytes(data);
             //=====Communication process=====
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             if (noSync) {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasAsync, itemNo, refNo, Local.Def.VALUE_TYPE_DOUBLE, sendData, out recvData, true);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasAsync, itemNo, refNo, (int)DataType.TYPE_DOUBLE, sendData, out recvData, true);
             } else {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasData, itemNo, refNo, Local.Def.VALUE_TYPE_DOUBLE, sendData, out recvData);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasData, itemNo, refNo, (int)DataType.TYPE_DOUBLE, sendData, out recvData);
             }
             
             return ret;
@@ -167,11 +167,11 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             System.Array.Copy(tmpData, sendData, tmpData.Length);
 
             //=====Communication process=====
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             if (noSync) {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasAsync, itemNo, refNo, Local.Def.VALUE_TYPE_STRING, sendData, out recvData, true);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasAsync, itemNo, refNo, (int)DataType.TYPE_CHAR, sendData, out recvData, true);
             } else {
-                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasData, itemNo, refNo, Local.Def.VALUE_TYPE_STRING, sendData, out recvData);
+                ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasData, itemNo, refNo, (int)DataType.TYPE_CHAR, sendData, out recvData);
             }
 
             return ret;
@@ -189,7 +189,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate {
             System.Array.Copy(tmpData, sendData, tmpData.Length);
 
             //=====Communication process=====
-            int ret = Local.Def.RET_SUCCESS;
+            int ret = CommErr.Normal;
             if (noSync) {
                 ret = this.model.comm.SendRecv(this.model.commId.CmdSetMeasAsync, itemNo, refNo, 5, sendData, out recvData, true);
             } else {

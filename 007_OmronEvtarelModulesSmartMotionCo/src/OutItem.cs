@@ -56,7 +56,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         internal override int EndSettingParameter(bool mode)
         {
             byte[] send = new byte[0];
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             // true commits and false cancels, using the output-unit end command.
             if (mode)
@@ -87,9 +87,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             byte[] send = new byte[0];
 
-            int result = model.comm.SendRecv(model.commId.CmdGetOutData, itemNo, refNo, SensorCommandGetType.TYPE_INT, send, out recvData);
+            int result = model.comm.SendRecv(model.commId.CmdGetOutData, itemNo, refNo, (int)DataType.TYPE_INT, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // A reply shorter than 4 bytes throws.
                 data = BitConverter.ToInt32(recvData, 0);
@@ -109,9 +109,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             byte[] send = new byte[0];
 
-            int result = model.comm.SendRecv(model.commId.CmdGetOutData, itemNo, refNo, SensorCommandGetType.TYPE_DOUBLE, send, out recvData);
+            int result = model.comm.SendRecv(model.commId.CmdGetOutData, itemNo, refNo, (int)DataType.TYPE_DOUBLE, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // A reply shorter than 8 bytes throws.
                 data = BitConverter.ToDouble(recvData, 0);
@@ -131,9 +131,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             byte[] send = new byte[0];
 
-            int result = model.comm.SendRecv(model.commId.CmdGetOutData, itemNo, refNo, SensorCommandGetType.TYPE_STRING, send, out recvData);
+            int result = model.comm.SendRecv(model.commId.CmdGetOutData, itemNo, refNo, (int)DataType.TYPE_CHAR, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // Trailing NUL padding is removed from the decoded text.
                 data = Encoding.ASCII.GetString(recvData).TrimEnd('\0');
@@ -154,9 +154,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             byte[] send = new byte[0];
 
-            int result = model.comm.SendRecv(model.commId.CmdGetOutData, itemNo, refNo, SensorCommandGetType.TYPE_WSTRING, send, out recvData);
+            int result = model.comm.SendRecv(model.commId.CmdGetOutData, itemNo, refNo, (int)DataType.TYPE_TCHAR, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // Decoded as UTF-16, and trailing NULs are trimmed.
                 data = Encoding.Unicode.GetString(recvData).TrimEnd('\0');
@@ -176,17 +176,17 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             byte[] send = new byte[0];
 
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             // An async set uses its own command and the true flag.
             if (noSync)
             {
                 // The int goes as a command argument with an empty payload.
-                result = model.comm.SendRecv(model.commId.CmdSetOutAsync, itemNo, refNo, SensorCommandGetType.TYPE_INT, data, send, out recvData, true);
+                result = model.comm.SendRecv(model.commId.CmdSetOutAsync, itemNo, refNo, (int)DataType.TYPE_INT, data, send, out recvData, true);
             }
             else
             {
-                result = model.comm.SendRecv(model.commId.CmdSetOutData, itemNo, refNo, SensorCommandGetType.TYPE_INT, data, send, out recvData);
+                result = model.comm.SendRecv(model.commId.CmdSetOutData, itemNo, refNo, (int)DataType.TYPE_INT, data, send, out recvData);
             }
 
             return result;
@@ -204,15 +204,15 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // The 8 raw bytes of the double in machine order.
             byte[] send = BitConverter.GetBytes(data);
 
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             if (noSync)
             {
-                result = model.comm.SendRecv(model.commId.CmdSetOutAsync, itemNo, refNo, SensorCommandGetType.TYPE_DOUBLE, send, out recvData, true);
+                result = model.comm.SendRecv(model.commId.CmdSetOutAsync, itemNo, refNo, (int)DataType.TYPE_DOUBLE, send, out recvData, true);
             }
             else
             {
-                result = model.comm.SendRecv(model.commId.CmdSetOutData, itemNo, refNo, SensorCommandGetType.TYPE_DOUBLE, send, out recvData);
+                result = model.comm.SendRecv(model.commId.CmdSetOutData, itemNo, refNo, (int)DataType.TYPE_DOUBLE, send, out recvData);
             }
 
             return result;
@@ -232,15 +232,15 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] send = new byte[wk.Length + 1];
             Array.Copy(wk, send, wk.Length);
 
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             if (noSync)
             {
-                result = model.comm.SendRecv(model.commId.CmdSetOutAsync, itemNo, refNo, SensorCommandGetType.TYPE_STRING, send, out recvData, true);
+                result = model.comm.SendRecv(model.commId.CmdSetOutAsync, itemNo, refNo, (int)DataType.TYPE_CHAR, send, out recvData, true);
             }
             else
             {
-                result = model.comm.SendRecv(model.commId.CmdSetOutData, itemNo, refNo, SensorCommandGetType.TYPE_STRING, send, out recvData);
+                result = model.comm.SendRecv(model.commId.CmdSetOutData, itemNo, refNo, (int)DataType.TYPE_CHAR, send, out recvData);
             }
 
             return result;
@@ -260,15 +260,15 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] send = new byte[wk.Length + 2];
             Array.Copy(wk, send, wk.Length);
 
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             if (noSync)
             {
-                result = model.comm.SendRecv(model.commId.CmdSetOutAsync, itemNo, refNo, SensorCommandGetType.TYPE_WSTRING, send, out recvData, true);
+                result = model.comm.SendRecv(model.commId.CmdSetOutAsync, itemNo, refNo, (int)DataType.TYPE_TCHAR, send, out recvData, true);
             }
             else
             {
-                result = model.comm.SendRecv(model.commId.CmdSetOutData, itemNo, refNo, SensorCommandGetType.TYPE_WSTRING, send, out recvData);
+                result = model.comm.SendRecv(model.commId.CmdSetOutData, itemNo, refNo, (int)DataType.TYPE_TCHAR, send, out recvData);
             }
 
             return result;

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Security.Principal;
 using Omron.Evtarel.Services.Util;
-using Omron.Evtarel.Passport.Framework;
+using MscCommon;
 
 namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 {
@@ -179,7 +179,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// </summary>
         internal int SetNewIPAddress(ref byte[] sensorMacAddress, out IP_ADDRESS newIP, out int ipCount)
         {
-            int ret = ResultCode.SUCCESS;
+            int ret = CommErr.Normal;
 
             newIP = new IP_ADDRESS();
             ipCount = 0;
@@ -214,7 +214,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// </summary>
         internal int SetNewIPAddress(ref byte[] sensorMacAddress, out IP_ADDRESS newIP, out int ipCount, out IP_ADDRESS newSubnet, ref IP_ADDRESS newGateway, int TFver)
         {
-            int ret = ResultCode.SUCCESS;
+            int ret = CommErr.Normal;
 
             newIP = new IP_ADDRESS();
             newSubnet = new IP_ADDRESS();
@@ -254,7 +254,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// </summary>
         internal int SetStaticIPAddress(ref byte[] sensorMacAddress, ref IP_ADDRESS newIP, out int ipCount, ref IP_ADDRESS newSubnet, ref IP_ADDRESS newGateway, int TFver)
         {
-            int ret = ResultCode.SUCCESS;
+            int ret = CommErr.Normal;
             ipCount = 0;
 
             try
@@ -290,7 +290,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
         internal int SetEtherStaticIP(ref byte[] sensorMacAddress, ref IP_ADDRESS newIP, out int ipCount, ref IP_ADDRESS newSubnet, ref IP_ADDRESS newGateway, int TFver, int saveFlg)
         {
-            int ret = ResultCode.SUCCESS;
+            int ret = CommErr.Normal;
             ipCount = 0;
 
             try
@@ -328,7 +328,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
         internal int SendInitialConnectMsg()
         {
-            int ret = ResultCode.SUCCESS;
+            int ret = CommErr.Normal;
             try
             {
                 ret = MscCom_.SendInitialConnectMsg();
@@ -377,6 +377,68 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             return MscCom_.StopUDP();
         }
 
+        /// <summary>
+        /// send is pinned and passed with its length in buf_size.
+        /// </summary>
+        internal int SendMSCCommand(PlatformCLR._SOCKET_TYPE type, ref int sockNo, ref int commandID, ref int flag, ref byte[] send, ref int buf_size)
+        {
+            try
+            {
+                unsafe
+                {
+                    fixed (int* sockNop = &sockNo, commandIDp = &commandID, flagp = &flag, sizep = &buf_size)
+                    fixed (byte* sendp = send)
+                    {
+                        return MscCom_.SendMSCCommand(type, sockNop, commandIDp, flagp, sendp, sizep);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return ResultFailUnexpectedException;
+            }
+        }
+
+        /// <summary>
+        /// recv must hold at least buf_size bytes; on UDP buf_size comes back as the packet length.
+        /// </summary>
+        internal int RecvMSCCommandData(PlatformCLR._SOCKET_TYPE type, ref int sockNo, ref byte[] recv, ref int buf_size)
+        {
+            try
+            {
+                unsafe
+                {
+                    fixed (int* sockNop = &sockNo, sizep = &buf_size)
+                    fixed (byte* recvp = recv)
+                    {
+                        return MscCom_.RecvMSCCommandData(type, sockNop, recvp, sizep);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return ResultFailUnexpectedException;
+            }
+        }
+
+        internal int SendBroadCastUdp(int commandId, byte[] sendData)
+        {
+            try
+            {
+                unsafe
+                {
+                    fixed (byte* sendp = sendData)
+                    {
+                        return MscCom_.SendBroadCastUdp(commandId, (sbyte*)sendp, sendData.Length);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return ResultFailUnexpectedException;
+            }
+        }
+
         internal unsafe int UpdateMscNicInfo(ref IP_ADDRESS Ip)
         {
             try
@@ -405,7 +467,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             _ip = new _IP_ADDRESS();
 
-            fixed(byte* p = &_ip.c.FixedElementField)
+            fixed(byte* p = _ip.c)
             {
                 Marshal.Copy(ip.c, 0, ((IntPtr)p), ip.c.Length);
             }
@@ -419,7 +481,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             ip = new IP_ADDRESS();
 
-            fixed (byte* p = &_ip.c.FixedElementField)
+            fixed (byte* p = _ip.c)
             {
                 Marshal.Copy((IntPtr)p, ip.c, 0, ip.c.Length);
             }
@@ -438,8 +500,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             _info = new _SENSOR_INFO();
 
             // pointerを参照するため、スコープ期間中は保護するようピン止めする必要がある
-            fixed (byte* p = &_info.ip.c.FixedElementField, s = &_info.subnetMask.c.FixedElementField, g = &_info.defaultGateway.c.FixedElementField)
-            fixed (byte* sn = &_info.sensorName.FixedElementField, sm = &_info.sensorModel.FixedElementField, ma = &_info.macAddress.FixedElementField)
+            fixed (byte* p = _info.ip.c, s = _info.subnetMask.c, g = _info.defaultGateway.c)
+            fixed (byte* sn = _info.sensorName, sm = _info.sensorModel, ma = _info.macAddress)
             {
                 _info.port = info.port;
                 Marshal.Copy(info.ip.c, 0, ((IntPtr)p), info.ip.c.Length);
@@ -462,8 +524,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             info = new SENSOR_INFO();
 
-            fixed (byte* p = &_info.ip.c.FixedElementField, s = &_info.subnetMask.c.FixedElementField, g = &_info.defaultGateway.c.FixedElementField)
-            fixed (byte* sn = &_info.sensorName.FixedElementField, sm = &_info.sensorModel.FixedElementField, ma = &_info.macAddress.FixedElementField)
+            fixed (byte* p = _info.ip.c, s = _info.subnetMask.c, g = _info.defaultGateway.c)
+            fixed (byte* sn = _info.sensorName, sm = _info.sensorModel, ma = _info.macAddress)
             {
                 info.port = _info.port;
                 Marshal.Copy(((IntPtr)p), info.ip.c, 0, info.ip.c.Length);

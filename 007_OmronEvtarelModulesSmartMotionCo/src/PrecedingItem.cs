@@ -60,7 +60,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         internal override int EndSettingParameter(bool mode)
         {
             byte[] send = new byte[0];
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             // true commits the edits since BeginSettingParameter, false discards them; both ends
             // close the backup.
@@ -92,9 +92,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             byte[] send = new byte[0];
 
-            int result = model.comm.SendRecv(model.commId.CmdGetPreData, itemNo, refNo, SensorCommandGetType.TYPE_INT, send, out recvData);
+            int result = model.comm.SendRecv(model.commId.CmdGetPreData, itemNo, refNo, (int)DataType.TYPE_INT, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // Reads the first 4 bytes as a little-endian int on x86; a reply shorter than 4
                 // bytes throws.
@@ -116,9 +116,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             byte[] send = new byte[0];
 
-            int result = model.comm.SendRecv(model.commId.CmdGetPreData, itemNo, refNo, SensorCommandGetType.TYPE_DOUBLE, send, out recvData);
+            int result = model.comm.SendRecv(model.commId.CmdGetPreData, itemNo, refNo, (int)DataType.TYPE_DOUBLE, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // Needs at least 8 reply bytes, which are read as a double.
                 data = BitConverter.ToDouble(recvData, 0);
@@ -139,9 +139,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             byte[] send = new byte[0];
 
-            int result = model.comm.SendRecv(model.commId.CmdGetPreData, itemNo, refNo, SensorCommandGetType.TYPE_STRING, send, out recvData);
+            int result = model.comm.SendRecv(model.commId.CmdGetPreData, itemNo, refNo, (int)DataType.TYPE_CHAR, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // The whole buffer is decoded, so trailing NULs are trimmed; e.g. "ABC\0\0"
                 // becomes "ABC".
@@ -163,9 +163,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             byte[] send = new byte[0];
 
-            int result = model.comm.SendRecv(model.commId.CmdGetPreData, itemNo, refNo, SensorCommandGetType.TYPE_WSTRING, send, out recvData);
+            int result = model.comm.SendRecv(model.commId.CmdGetPreData, itemNo, refNo, (int)DataType.TYPE_TCHAR, send, out recvData);
 
-            if (result == SensorCommandResult.NONE)
+            if (result == CommErr.Normal)
             {
                 // UTF-16 decoding takes 2 bytes per character, and the padding NULs are trimmed
                 // off.
@@ -187,18 +187,18 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             byte[] send = new byte[0];
 
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             // Asynchronous sets use a separate command plus the extra true flag; synchronous sets
             // wait for the reply through the plain SendRecv.
             if (noSync)
             {
                 // The int value goes as a command argument, so the payload stays empty.
-                result = model.comm.SendRecv(model.commId.CmdSetPreAsync, itemNo, refNo, SensorCommandGetType.TYPE_INT, data, send, out recvData, true);
+                result = model.comm.SendRecv(model.commId.CmdSetPreAsync, itemNo, refNo, (int)DataType.TYPE_INT, data, send, out recvData, true);
             }
             else
             {
-                result = model.comm.SendRecv(model.commId.CmdSetPreData, itemNo, refNo, SensorCommandGetType.TYPE_INT, data, send, out recvData);
+                result = model.comm.SendRecv(model.commId.CmdSetPreData, itemNo, refNo, (int)DataType.TYPE_INT, data, send, out recvData);
             }
 
             return result;
@@ -216,15 +216,15 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // A double is sent as its 8 raw bytes, in the machine byte order.
             byte[] send = BitConverter.GetBytes(data);
 
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             if (noSync)
             {
-                result = model.comm.SendRecv(model.commId.CmdSetPreAsync, itemNo, refNo, SensorCommandGetType.TYPE_DOUBLE, send, out recvData, true);
+                result = model.comm.SendRecv(model.commId.CmdSetPreAsync, itemNo, refNo, (int)DataType.TYPE_DOUBLE, send, out recvData, true);
             }
             else
             {
-                result = model.comm.SendRecv(model.commId.CmdSetPreData, itemNo, refNo, SensorCommandGetType.TYPE_DOUBLE, send, out recvData);
+                result = model.comm.SendRecv(model.commId.CmdSetPreData, itemNo, refNo, (int)DataType.TYPE_DOUBLE, send, out recvData);
             }
 
             return result;
@@ -245,15 +245,15 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] send = new byte[wk.Length + 1];
             Array.Copy(wk, send, wk.Length);
 
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             if (noSync)
             {
-                result = model.comm.SendRecv(model.commId.CmdSetPreAsync, itemNo, refNo, SensorCommandGetType.TYPE_STRING, send, out recvData, true);
+                result = model.comm.SendRecv(model.commId.CmdSetPreAsync, itemNo, refNo, (int)DataType.TYPE_CHAR, send, out recvData, true);
             }
             else
             {
-                result = model.comm.SendRecv(model.commId.CmdSetPreData, itemNo, refNo, SensorCommandGetType.TYPE_STRING, send, out recvData);
+                result = model.comm.SendRecv(model.commId.CmdSetPreData, itemNo, refNo, (int)DataType.TYPE_CHAR, send, out recvData);
             }
 
             return result;
@@ -273,15 +273,15 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             byte[] send = new byte[wk.Length + 2];
             Array.Copy(wk, send, wk.Length);
 
-            int result = SensorCommandResult.NONE;
+            int result = CommErr.Normal;
 
             if (noSync)
             {
-                result = model.comm.SendRecv(model.commId.CmdSetPreAsync, itemNo, refNo, SensorCommandGetType.TYPE_WSTRING, send, out recvData, true);
+                result = model.comm.SendRecv(model.commId.CmdSetPreAsync, itemNo, refNo, (int)DataType.TYPE_TCHAR, send, out recvData, true);
             }
             else
             {
-                result = model.comm.SendRecv(model.commId.CmdSetPreData, itemNo, refNo, SensorCommandGetType.TYPE_WSTRING, send, out recvData);
+                result = model.comm.SendRecv(model.commId.CmdSetPreData, itemNo, refNo, (int)DataType.TYPE_TCHAR, send, out recvData);
             }
 
             return result;

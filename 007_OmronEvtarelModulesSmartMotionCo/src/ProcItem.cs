@@ -127,7 +127,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             // The base class has no item to back up, so it reports success without sending
             // anything.
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
 
@@ -140,7 +140,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             // Returns success without touching the sensor; only subclasses that started a backup
             // end it.
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
         #endregion
 
@@ -159,7 +159,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // from a real zero.
             data = 0;
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             data = 0;
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -186,7 +186,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // An empty string, not null, lets callers use the result without a null check.
             data = String.Empty;
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             data = String.Empty;
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -211,7 +211,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// <returns></returns>
         internal virtual int SetItemParameter(int refNo, int data, bool noSync)
         {
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// <returns></returns>
         internal virtual int SetItemParameter(int refNo, double data, bool noSync)
         {
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// <returns></returns>
         internal virtual int SetItemParameter(int refNo, string data, bool noSync)
         {
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// <returns></returns>
         internal virtual int SetItemParameterUnicode(int refNo, string data, bool noSync)
         {
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
         #endregion
 
@@ -264,7 +264,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // An empty array, never null, is returned when the item has no figure data.
             figData = new byte[0];
 
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// <returns></returns>
         internal virtual int SetFigureData(int figNo, byte[] figData)
         {
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         #endregion
@@ -288,7 +288,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// <returns></returns>
         internal virtual int ExecTeach()
         {
-            return SensorCommandResult.NONE;
+            return CommErr.Normal;
         }
 
         #endregion

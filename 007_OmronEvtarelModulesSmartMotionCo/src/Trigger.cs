@@ -65,7 +65,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // 二重で呼ばれると困るのでチェック
             if (this.runBeginSettingTriggerDelay)
             {
-                return SensorModel.OMRON_FZ_COMM_OK;
+                return CommErr.Normal;
             }
 
             int errorID;
@@ -73,21 +73,21 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //カメラユニット情報ブロックバックアップ開始コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdBackupStartCameraUnit, (int)CameraImageBackup.All, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
 
             //自動設定開始コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdAutoSetStartImage, 0, (int)DisplaySetting.ON, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
 
             //自動設定入力コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdAutoSetInput, (int)DisplaySetting.ON, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -114,7 +114,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //カメラユニット情報取得コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdGetCamData, refNo, 3, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -146,7 +146,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // BeginSettingTriggerDelayで成功しているかどうか
             if (!this.runBeginSettingTriggerDelay)
             {
-                return SensorModel.OMRON_FZ_COMM_OK;
+                return CommErr.Normal;
             }
 
             int errorID;
@@ -154,7 +154,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             //自動設定終了コマンドを発行
             errorID = model.comm.SendRecv(model.commId.CmdAutoSetEnd, dummySendData, out recvData);
-            if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+            if (errorID != CommErr.Normal)
             {
                 goto end;
             }
@@ -163,7 +163,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             {
                 //カメラユニット情報ブロックバックアップ終了コマンドを発行
                 errorID = model.comm.SendRecv(model.commId.CmdBackupEndCameraUnit, (int)ReflectSetting.OK, dummySendData, out recvData);
-                if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+                if (errorID != CommErr.Normal)
                 {
                     goto end;
                 }
@@ -172,7 +172,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             {
                 //カメラユニット情報ブロックバックアップ終了コマンドを発行
                 errorID = model.comm.SendRecv(model.commId.CmdBackupEndCameraUnit, (int)ReflectSetting.Cancel, dummySendData, out recvData);
-                if (errorID != SensorModel.OMRON_FZ_COMM_OK)
+                if (errorID != CommErr.Normal)
                 {
                     goto end;
                 }
