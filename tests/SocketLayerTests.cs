@@ -93,13 +93,9 @@ namespace Tests
         [Fact]
         public void RefusedConnectionReturnsAnErrorCode()
         {
-            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
             using (PlatformCLR clr = new PlatformCLR())
             {
-                Assert.True(Connect(clr, port) < 0);
+                Assert.True(Connect(clr, Device.FreePort()) < 0);
             }
         }
     }

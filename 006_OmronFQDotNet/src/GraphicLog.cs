@@ -46,7 +46,7 @@ namespace Omron.FQDotNet
                 // 判定結果に応じた色でグラフィック描画を行う。
                 // PASS:緑、NC:灰、それ以外:赤
                 Brush borderColor;
-                if (data.GraphType.judge == TYPE_JUDGE.JUDGE_PASS)
+                if (data.GraphType.judge == TYPE_JUDGE.JUDGE_OK)
                 {
                     borderColor = Brushes.Green;
                 }
@@ -160,7 +160,7 @@ namespace Omron.FQDotNet
                     new GRAPH_POINT(x, y), 8, 4);
                 circle.Draw(g, b, originX, originY, r);
             }
-            else if (type == TYPE_CURSOR.CURSOR_DOT)
+            else if (type == TYPE_CURSOR.CURSOR_POINT)
             {
                 GRAPH_POINT point = new GRAPH_POINT(x, y);
                 point.Draw(g, b, originX, originY, r);

@@ -999,7 +999,7 @@ namespace Omron.FQDotNet
         /// </summary>
         public void BeginMeasureContinue()
         {
-            this.visionComm.SetMeasureMode(MeasureMode.EXTERNAL_START_CONTINUE);
+            this.visionComm.SetMeasureMode(MeasureMode.Continuous);
             this.visionComm.BeginMeasureContinue();
         }
         /// <summary>
@@ -1015,7 +1015,7 @@ namespace Omron.FQDotNet
         /// </summary>
         public void EndMeasureContinue()
         {
-            this.visionComm.SetMeasureMode(MeasureMode.HARDWARE_START_SINGLE);
+            this.visionComm.SetMeasureMode(MeasureMode.Freeze);
             this.visionComm.EndMeasureContinue();
         }
 

@@ -257,8 +257,8 @@ namespace Omron.FQDotNet
 
             // The sensor is put in remote mode and remote image display before state is read and
             // transfers begin. SetCurrentSensor then reads the mode that was just set.
-            o_pnReturn = model.VisionComm.SetRunMode(SMComm.RunMode.Remote);
-            model.SetDispImageMode(SMComm.DispModes.ModeRemoteImage);
+            o_pnReturn = model.VisionComm.SetRunMode(SMComm.RunMode.Run);
+            model.SetDispImageMode(SMComm.DispModes.NewImage);
             SetCurrentSensor(); // 現在接続中のセンサの情報を保持
             model.BeginTransDispData(); // センサからの表示用データ受信開始
             model.BeginTransLoggingData(); // センサからのロギングデータ受信開始
@@ -1043,11 +1043,11 @@ namespace Omron.FQDotNet
             model.GetRunModeAsync(out runMode);
             // Remote modes map to 1, Setup modes map to 2 and any other mode maps to 0. The same
             // mapping is used by ImageWindowSettingChanged and GetRunMode.
-            if (runMode == SMComm.RunMode.Remote || runMode == SMComm.RunMode.RemoteWithNoImage)
+            if (runMode == SMComm.RunMode.Run || runMode == SMComm.RunMode.RemoteWithNoImage)
             {
                 OperationMode = 1;
             }
-            else if (runMode == SMComm.RunMode.Setup || runMode == SMComm.RunMode.SetupWithNoImage)
+            else if (runMode == SMComm.RunMode.Adjust || runMode == SMComm.RunMode.SetupWithNoImage)
             {
                 OperationMode = 2;
             }
@@ -1105,16 +1105,16 @@ namespace Omron.FQDotNet
                     // Each query runs only if the previous one succeeded. The lists are replaced
                     // only when all four succeed.
                     nReturn = model.VisionComm.GetProcUnitInfo((int)SMComm.ProcUnitInfoKindsOption.Camera, out item);// カメラのIdentを出す
-                    if (nReturn == (int)PnReturnValues.pnSuccess)
+                    if (nReturn == SMComm.CommErr.Normal)
                     {
                         nReturn = model.VisionComm.GetMeasureItemInfo(out items); // 計測単位の数を知る
-                        if (nReturn == (int)PnReturnValues.pnSuccess)
+                        if (nReturn == SMComm.CommErr.Normal)
                         {
                             nReturn = model.VisionComm.GetPreItemInfo(out items2);// プリ計測単位の数を知る
-                            if (nReturn == (int)PnReturnValues.pnSuccess)
+                            if (nReturn == SMComm.CommErr.Normal)
                             {
                                 nReturn = model.VisionComm.GetOutItemInfo(out items3);// 計測Out単位の数を知る
-                                if (nReturn == (int)PnReturnValues.pnSuccess)
+                                if (nReturn == SMComm.CommErr.Normal)
                                 {
                                     cameraItemSample.Add(item.Name);
                                     cameraItemSampleTitle.Add(item.Title);
@@ -1150,7 +1150,7 @@ namespace Omron.FQDotNet
 
                     // Any failed query leaves both lists empty, so index lookups elsewhere find no
                     // units.
-                    if (nReturn != (int)PnReturnValues.pnSuccess)
+                    if (nReturn != SMComm.CommErr.Normal)
                     {
                         ProcessingItems.Clear();
                         ProcessingTitles.Clear();
@@ -1346,13 +1346,13 @@ namespace Omron.FQDotNet
             // modes. An update setting other than 0 or 1 sends nothing.
             if (OperationMode == 2)
             {
-                if (updateImageSetup == 0) { model.SetImageWindowDispSetting(ImageDispInfo, SMComm.DispModes.ModeSetupImage); }
-                else if (updateImageSetup == 1) { model.SetImageWindowDispSetting(ImageDispInfo, SMComm.DispModes.ModeSetupImageSkip); }
+                if (updateImageSetup == 0) { model.SetImageWindowDispSetting(ImageDispInfo, SMComm.DispModes.Freeze); }
+                else if (updateImageSetup == 1) { model.SetImageWindowDispSetting(ImageDispInfo, SMComm.DispModes.Through); }
             }
             else
             {
-                if (updateImageRun == 0) { model.SetImageWindowDispSetting(ImageDispInfo, SMComm.DispModes.ModeRemoteImage); }
-                else if (updateImageRun == 1) { model.SetImageWindowDispSetting(ImageDispInfo, SMComm.DispModes.ModeRemoteImageSkip); }
+                if (updateImageRun == 0) { model.SetImageWindowDispSetting(ImageDispInfo, SMComm.DispModes.NewImage); }
+                else if (updateImageRun == 1) { model.SetImageWindowDispSetting(ImageDispInfo, SMComm.DispModes.NGImage); }
             }
         }
 
@@ -1683,7 +1683,7 @@ namespace Omron.FQDotNet
             byte[] imgData = new byte[0];
             int nReturn = model.VisionComm.SaveImage(preImageNo, out imgData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, imgData);
             }
@@ -1746,7 +1746,7 @@ namespace Omron.FQDotNet
             res = File.ReadAllBytes(fileName);
             int nReturn = model.VisionComm.SetSceneData(sceneNo, res);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 int currentSceneNo = 0;
                 model.VisionComm.GetCurrentSceneNo(out currentSceneNo);
@@ -1774,7 +1774,7 @@ namespace Omron.FQDotNet
             byte[] sceneData = new byte[0];
             int nReturn = model.VisionComm.GetSceneData(sceneNo, out sceneData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, sceneData);
             }
@@ -1789,7 +1789,7 @@ namespace Omron.FQDotNet
             res = File.ReadAllBytes(fileName);
             int nReturn = model.VisionComm.SetSensorAllData(res);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 SetCurrentSensor(); // バックアップデータの現在のシーン情報を保持
             }
@@ -1804,7 +1804,7 @@ namespace Omron.FQDotNet
             res = File.ReadAllBytes(fileName);
             int nReturn = model.VisionComm.SetSceneGroupData(res);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 SetCurrentSensor();// シーングループの現在のシーン情報を保持
             }
@@ -1828,7 +1828,7 @@ namespace Omron.FQDotNet
             byte[] sensorData = new byte[0];
             int nReturn = model.VisionComm.GetSensorAllData(out sensorData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, sensorData);
             }
@@ -1848,7 +1848,7 @@ namespace Omron.FQDotNet
             byte[] sceneGroupData = new byte[0];
             int nReturn = model.VisionComm.GetSceneGroupData(out sceneGroupData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, sceneGroupData);
             }
@@ -1862,7 +1862,7 @@ namespace Omron.FQDotNet
             byte[] systemData = new byte[0];
             int nReturn = model.VisionComm.GetSensorSystemData(out systemData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, systemData);
             }
@@ -1897,7 +1897,7 @@ namespace Omron.FQDotNet
             byte[] sceneData = new byte[0];
             int nReturn = model.VisionComm.GetCalibrationData(calibrationNo, out sceneData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, sceneData);
             }
@@ -1911,7 +1911,7 @@ namespace Omron.FQDotNet
             byte[] sceneGroupData = new byte[0];
             int nReturn = model.VisionComm.GetCalibrationGroupData(out sceneGroupData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, sceneGroupData);
             }
@@ -1946,7 +1946,7 @@ namespace Omron.FQDotNet
             byte[] sceneData = new byte[0];
             int nReturn = model.VisionComm.GetDictionaryData(dictionaryNo, out sceneData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, sceneData);
             }
@@ -1960,7 +1960,7 @@ namespace Omron.FQDotNet
             byte[] sceneGroupData = new byte[0];
             int nReturn = model.VisionComm.GetDictionaryGroupData(out sceneGroupData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 File.WriteAllBytes(fileName, sceneGroupData);
             }
@@ -2029,18 +2029,18 @@ namespace Omron.FQDotNet
         public int MeasureItemCount()
         {
             int itemCount = 0;
-            if (ProcessingItems.Count > (int)ProcUnitKindsOption.Measure)
+            if (ProcessingItems.Count > (int)LoggingItemKind.MEASUREMENT)
             {
-                itemCount = ProcessingItems[(int)ProcUnitKindsOption.Measure].Count;
+                itemCount = ProcessingItems[(int)LoggingItemKind.MEASUREMENT].Count;
             }
             return itemCount;
         }
         public int PositionItemCount()
         {
             int itemCount = 0;
-            if (ProcessingItems.Count > (int)ProcUnitKindsOption.PreProcess)
+            if (ProcessingItems.Count > (int)LoggingItemKind.PREPROCESS)
             {
-                itemCount = ProcessingItems[(int)ProcUnitKindsOption.PreProcess].Count;
+                itemCount = ProcessingItems[(int)LoggingItemKind.PREPROCESS].Count;
             }
             return itemCount;
         }
@@ -2051,12 +2051,12 @@ namespace Omron.FQDotNet
             // Edit, teach and confirm each run only after the previous step succeeds. On failure,
             // EndSettingParameter is not called and the failing code is returned.
             int nReturn = model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.MeasureItem, out unitInfo); // 編集開始
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 nReturn = model.VisionComm.ExecTeach(unitInfo);// 現在の型を登録
             }
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 nReturn = model.VisionComm.EndSettingParameter(unitInfo);//編集確定
             }
@@ -2067,13 +2067,13 @@ namespace Omron.FQDotNet
         public int TeachPositionItem(int itemNo)
         {
             SMComm.UnitInfo unitInfo = new SMComm.UnitInfo();
-            int nReturn = model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo); // 編集開始
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            int nReturn = model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo); // 編集開始
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 nReturn = model.VisionComm.ExecTeach(unitInfo);// 現在の型を登録
             }
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 nReturn = model.VisionComm.EndSettingParameter(unitInfo);//編集確定
             }
@@ -2134,7 +2134,7 @@ namespace Omron.FQDotNet
         {
             int nReturn = model.VisionComm.SetSceneName(sceneNo, sceneTitle);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 // The cached title and its notification change only for the currently shown scene.
                 if (sceneNo == SceneNo)
@@ -2216,7 +2216,7 @@ namespace Omron.FQDotNet
         public int GetPreItemParameter(int itemNo, int dataNo, out int data)
         {
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo);
             int nReturn = model.VisionComm.GetItemParameter(unitInfo, dataNo, out data);
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;
@@ -2224,7 +2224,7 @@ namespace Omron.FQDotNet
         public int GetPreItemParameter(int itemNo, int dataNo, out double data)
         {
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo);
             int nReturn = model.VisionComm.GetItemParameter(unitInfo, dataNo, out data);
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;
@@ -2233,7 +2233,7 @@ namespace Omron.FQDotNet
         {
             int nReturn = 0;
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo);
             if (type == 0)
             {
                 nReturn = model.VisionComm.GetItemParameter(unitInfo, dataNo, out data);
@@ -2251,7 +2251,7 @@ namespace Omron.FQDotNet
             SMComm.UnitInfo unitInfo;
             // The output unit is found by the position of ident in the result list. An ident that
             // is not in the list gives -1, which is passed on as it is.
-            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)DATANAME.DATANAME_RESULT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
             int nReturn = model.VisionComm.GetItemParameter(unitInfo, dataNo, out data);
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;
@@ -2259,7 +2259,7 @@ namespace Omron.FQDotNet
         public int GetOutItemParameter(string ident, int dataNo, out double data)
         {
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)DATANAME.DATANAME_RESULT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
             int nReturn = model.VisionComm.GetItemParameter(unitInfo, dataNo, out data);
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;
@@ -2268,7 +2268,7 @@ namespace Omron.FQDotNet
         {
             int nReturn = 0;
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)DATANAME.DATANAME_RESULT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
             if (type == 0)
             {
                 nReturn = model.VisionComm.GetItemParameter(unitInfo, dataNo, out data);
@@ -2290,7 +2290,7 @@ namespace Omron.FQDotNet
             byte[] imgData;
             int nReturn = model.VisionComm.GetFigureData(unitInfo, figNo, out imgData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 // The loop count comes from the leading 16-bit value divided by 4, and each
                 // element is a 4-byte int starting at offset 0. For example, a leading value of 40
@@ -2311,11 +2311,11 @@ namespace Omron.FQDotNet
             figure = new int[0];
 
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo);
             byte[] imgData;
             int nReturn = model.VisionComm.GetFigureData(unitInfo, figNo, out imgData);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 figure = new int[imgData.Length / 4];
                 for (int i = 0; i < BitConverter.ToUInt16(imgData, 0) / 4; i++)
@@ -2334,7 +2334,7 @@ namespace Omron.FQDotNet
             byte[] imgData = new byte[680 + 28];// 23線分 + 8図形+19点分ぶんのと図形番号 を抽出する
             figure = new int[177];
 
-            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)DATANAME.DATANAME_RESULT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
             int nReturn = model.VisionComm.GetFigureData(unitInfo, figNo, out imgData);
 
             for (int i = 0; i < BitConverter.ToUInt16(imgData, 0) / 4; i++)
@@ -2404,7 +2404,7 @@ namespace Omron.FQDotNet
         public int SetPreItemParemeter(int itemNo, int dataNo, int data)
         {
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo);
             int nReturn = model.VisionComm.SetItemParameter(unitInfo, dataNo, data);
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;
@@ -2412,7 +2412,7 @@ namespace Omron.FQDotNet
         public int SetPreItemParemeter(int itemNo, int dataNo, double data)
         {
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo);
             int nReturn = model.VisionComm.SetItemParameter(unitInfo, dataNo, data);
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;
@@ -2421,7 +2421,7 @@ namespace Omron.FQDotNet
         {
             int nReturn = 0;
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo);
             if (type == 0)
             {
                 nReturn = model.VisionComm.SetItemParameter(unitInfo, dataNo, data);
@@ -2437,7 +2437,7 @@ namespace Omron.FQDotNet
         public int SetOutItemParemeter(string ident, int dataNo, int data)
         {
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)DATANAME.DATANAME_RESULT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
             int nReturn = model.VisionComm.SetItemParameter(unitInfo, dataNo, data);
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;
@@ -2445,7 +2445,7 @@ namespace Omron.FQDotNet
         public int SetOutItemParemeter(string ident, int dataNo, double data)
         {
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)DATANAME.DATANAME_RESULT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
             int nReturn = model.VisionComm.SetItemParameter(unitInfo, dataNo, data);
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;
@@ -2454,7 +2454,7 @@ namespace Omron.FQDotNet
         {
             int nReturn = 0;
             SMComm.UnitInfo unitInfo;
-            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)DATANAME.DATANAME_RESULT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
+            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
             if (type == 0)
             {
                 nReturn = model.VisionComm.SetItemParameter(unitInfo, dataNo, data);
@@ -2499,7 +2499,7 @@ namespace Omron.FQDotNet
                 imgData = imgData.Concat(BitConverter.GetBytes(figure[i])).ToArray();
             }
 
-            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PositionItem, out unitInfo); // 編集開始
+            model.VisionComm.BeginSettingParameter(itemNo, SMComm.ItemKinds.PrecedingItem, out unitInfo); // 編集開始
             int nReturn = model.VisionComm.SetFigureData(unitInfo, figNo, imgData);
             model.VisionComm.EndSettingParameter(unitInfo); // 編集確定
 
@@ -2516,7 +2516,7 @@ namespace Omron.FQDotNet
                 imgData = imgData.Concat(BitConverter.GetBytes(figure[i])).ToArray();
             }
 
-            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)DATANAME.DATANAME_RESULT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo); // 編集開始
+            model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo); // 編集開始
             int nReturn = model.VisionComm.SetFigureData(unitInfo, figNo, imgData);
             model.VisionComm.EndSettingParameter(unitInfo); // 編集確定
 
@@ -2556,12 +2556,12 @@ namespace Omron.FQDotNet
         {
             int nReturn = -1;
             itemIdent = null;
-            if (ProcessingItems.Count > (int)DATANAME.DATANAME_MEASURE)
+            if (ProcessingItems.Count > (int)LoggingItemKind.MEASUREMENT)
             {
-                if (ProcessingItems[(int)DATANAME.DATANAME_MEASURE].Count > itemNo &&
+                if (ProcessingItems[(int)LoggingItemKind.MEASUREMENT].Count > itemNo &&
                     itemNo >= 0)
                 {
-                    nReturn = PublishedDataIdentTable.MeasureItemIdentLookUpRe(ProcessingItems[(int)DATANAME.DATANAME_MEASURE][itemNo], ref itemIdent);
+                    nReturn = PublishedDataIdentTable.MeasureItemIdentLookUpRe(ProcessingItems[(int)LoggingItemKind.MEASUREMENT][itemNo], ref itemIdent);
                 }
             }
             return nReturn;
@@ -2570,12 +2570,12 @@ namespace Omron.FQDotNet
         {
             int nReturn = -1;
             itemIdent = null;
-            if (ProcessingItems.Count > (int)DATANAME.DATANAME_PREPROCESS)
+            if (ProcessingItems.Count > (int)LoggingItemKind.PREPROCESS)
             {
-                if (ProcessingItems[(int)DATANAME.DATANAME_PREPROCESS].Count > itemNo &&
+                if (ProcessingItems[(int)LoggingItemKind.PREPROCESS].Count > itemNo &&
                     itemNo >= 0)
                 {
-                    nReturn = PublishedDataIdentTable.PositionItemIdentLookUpRe(ProcessingItems[(int)DATANAME.DATANAME_PREPROCESS][itemNo], ref itemIdent);
+                    nReturn = PublishedDataIdentTable.PositionItemIdentLookUpRe(ProcessingItems[(int)LoggingItemKind.PREPROCESS][itemNo], ref itemIdent);
                 }
             }
             return nReturn;
@@ -2720,7 +2720,7 @@ namespace Omron.FQDotNet
             int nReturn = model.VisionComm.GetErrorLog(out errorLog);
             // The newest logged error code is returned when there is one. Otherwise the return
             // code of the query is returned, which is 0 when the log is empty.
-            if (nReturn == (int)PnReturnValues.pnSuccess && errorLog.Count != 0)
+            if (nReturn == SMComm.CommErr.Normal && errorLog.Count != 0)
             {
                 return errorLog[0];
             }
@@ -2736,7 +2736,7 @@ namespace Omron.FQDotNet
             byte[] stat = new byte[0];
 
             int nReturn = model.VisionComm.GetLoggingStatistic(kind, out stat);
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 MEASURE_RECORD record;
 
@@ -2813,7 +2813,7 @@ namespace Omron.FQDotNet
             byte[] res = new byte[0];
             int nReturn = model.VisionComm.GetAllLoggingData(out res);
 
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
                 model.WriteAllLoggingData(fileName, res);
             }
@@ -2826,13 +2826,13 @@ namespace Omron.FQDotNet
         {
             SMComm.RunMode runMode = 0;
             int nReturn = model.VisionComm.GetRunMode(out runMode);
-            if (nReturn == (int)PnReturnValues.pnSuccess)
+            if (nReturn == SMComm.CommErr.Normal)
             {
-                if (runMode == SMComm.RunMode.Setup || runMode == SMComm.RunMode.SetupWithNoImage)
+                if (runMode == SMComm.RunMode.Adjust || runMode == SMComm.RunMode.SetupWithNoImage)
                 {
                     nReturn = 2; // 2は計測待機
                 }
-                else if (runMode == SMComm.RunMode.Remote || runMode == SMComm.RunMode.RemoteWithNoImage)
+                else if (runMode == SMComm.RunMode.Run || runMode == SMComm.RunMode.RemoteWithNoImage)
                 {
                     nReturn = 1;
                 }
@@ -2854,11 +2854,11 @@ namespace Omron.FQDotNet
             SMComm.RunMode rMode = 0;
             if (mode == 1)
             {
-                rMode = SMComm.RunMode.Remote;
+                rMode = SMComm.RunMode.Run;
             }
             else if (mode == 2)
             {
-                rMode = SMComm.RunMode.Setup;
+                rMode = SMComm.RunMode.Adjust;
             }
             else
             {
@@ -2868,14 +2868,14 @@ namespace Omron.FQDotNet
             if (nReturn == 0)
             {
                 SMComm.DispModes dispMode;
-                if (rMode == SMComm.RunMode.Remote)
+                if (rMode == SMComm.RunMode.Run)
                 {
-                    dispMode = (updateImageRun == 0) ? SMComm.DispModes.ModeRemoteImage : SMComm.DispModes.ModeRemoteImageSkip;
+                    dispMode = (updateImageRun == 0) ? SMComm.DispModes.NewImage : SMComm.DispModes.NGImage;
                 }
                 else
                 {
-                    dispMode = (updateImageSetup == 0) ? SMComm.DispModes.ModeSetupImage :
-                                                         SMComm.DispModes.ModeSetupImageSkip;
+                    dispMode = (updateImageSetup == 0) ? SMComm.DispModes.Freeze :
+                                                         SMComm.DispModes.Through;
                 }
 
                 model.SetDispImageMode(dispMode);

@@ -29,7 +29,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         Adjust,
         Run,
         Monitor,
-        Stop
+        Stop,
+        RemoteWithNoImage,
+        SetupWithNoImage
     }
 
     /// <summary>Specifies the display option and image display amount.</summary>
@@ -130,6 +132,12 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         RePrecorderImage = 2,
         /// <summary>File image: measures an image sent to the scene.</summary>
         InputImageToScene = 3
+    };
+
+    /// <summary>Specifies the processing unit whose info is read; the camera is unit 0 of the flow.</summary>
+    public enum ProcUnitInfoKindsOption
+    {
+        Camera = 0
     };
 
     /// <summary>Specifies the measurement output setting.</summary>

@@ -1,0 +1,10 @@
+namespace Omron.FQDotNet
+{
+    /// <summary>
+    /// Reference numbers of camera data.
+    /// </summary>
+    public enum CameraDataKinds
+    {
+        CameraDirectCalibrationNo = 0,
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using SensingSoftwareSim;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// The simulated sensor the tests drive, started once on its own ports, and images for it.
+    /// </summary>
+    internal static class Device
+    {
+        internal static readonly Sensor Sensor = Start();
+
+        private static Sensor Start()
+        {
+            Sensor sensor = new Sensor();
+            sensor.Start(Sensor.CommandPort, Sensor.EnginePort);
+            return sensor;
+        }
+
+        /// <summary>
+        /// Writes a .bmp of one grey level in a new folder and returns its path.
+        /// </summary>
+        internal static string Image(int grey, string name = "image.bmp")
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            string path = Path.Combine(folder, name);
+            using (Bitmap bitmap = new Bitmap(64, 48))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                g.Clear(Color.FromArgb(grey, grey, grey));
+                bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+            }
+            return path;
+        }
+
+        /// <summary>
+        /// A loopback port where nothing listens.
+        /// </summary>
+        internal static int FreePort()
+        {
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Waits up to ten seconds for a condition.
+        /// </summary>
+        internal static bool Eventually(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+            {
+                Thread.Sleep(50);
+            }
+            return condition();
+        }
+    }
+}
