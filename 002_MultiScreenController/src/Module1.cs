@@ -5,58 +5,84 @@ using System.Security;
 
 internal static unsafe partial class Module1
 {
+    // The engine's library (libMultiScreenEngine.so beside the program).
+    private const string Engine = "MultiScreenEngine";
+
+    // メインウィンドウのハンドル
+    internal static HWND__* hWndMain;
+
+    // 描画更新、DispData取得、ControlMode設定のコールバックを登録する
+    [DllImport(Engine)]
+    [SuppressUnmanagedCodeSecurity]
+    public static extern void RegisterEngineCallbacks(MultiScreenController.UpdateDisplayEventDelegate updateDisplay,
+        MultiScreenController.GetDispDataEventDelegate getDispData, MultiScreenController.ControlModeChangedEventDelegate setControlMode);
+
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ushort Load_System_Info();
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void** GetLayerTargets(LayerControll* layer);
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* GetLayerTarget(LayerControll* layer, int index);
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetLayerSize(LayerControll* layer, int* width, int* height);
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int SendHmiMessage(uint target, int param1, uint messageId, int param2, void* data, uint value);
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint GetHmiInitialFlag();
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern LayerControll* GetLayerControll();
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint* GxSysPaletteGet();
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int SetLcdResolution(uint width, uint height);
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int StartUp();
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int InitialLayerControll(uint width, uint height);
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern Debug* GetDebug();
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void SetDebugEnable(Debug* debug, [MarshalAs(UnmanagedType.U1)] bool enable);
 
+    [DllImport(Engine)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void SetDebugOutput(Debug* debug, [MarshalAs(UnmanagedType.U1)] bool enable);

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Runtime;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
@@ -50,6 +51,46 @@ namespace MultiScreenController
             if (!disposing)
             {
                 ReleaseDelegateHandles();
+            }
+        }
+
+        // マルチ画面を起動する
+        public void Startup(int width, int height)
+        {
+            dispSizeX = (uint)width;
+            dispSizeY = (uint)height;
+
+            // The callbacks are kept alive by the handles that ReleaseDelegateHandles frees,
+            // since the engine calls them from its own thread for as long as it runs.
+            unsafe
+            {
+                updateDisplayNativeCallback_ = new UpdateDisplayEventDelegate(UpdateDisplay);
+            }
+            getDispDataNativeCallback_ = new GetDispDataEventDelegate(GetDispData);
+            controlModeChangedNativeCallback_ = new ControlModeChangedEventDelegate(SetControlMode);
+            updateDisplayDelegateHandle_ = GCHandle.Alloc(updateDisplayNativeCallback_);
+            getDispDataDelegateHandle_ = GCHandle.Alloc(getDispDataNativeCallback_);
+            controlModeChagedDelegateHandle_ = GCHandle.Alloc(controlModeChangedNativeCallback_);
+
+            Module1.RegisterEngineCallbacks(updateDisplayNativeCallback_, getDispDataNativeCallback_, controlModeChangedNativeCallback_);
+            Module1.SetLcdResolution(dispSizeX, dispSizeY);
+            Module1.InitialLayerControll(dispSizeX, dispSizeY);
+            Module1.StartUp();
+        }
+
+        // エンジンのフレーム(32bitトップダウン)をBitmapにして通知する
+        private unsafe void UpdateDisplay(void** bmp)
+        {
+            Bitmap frame = new Bitmap((int)dispSizeX, (int)dispSizeY, PixelFormat.Format32bppRgb);
+            BitmapData bits = frame.LockBits(new Rectangle(0, 0, frame.Width, frame.Height), ImageLockMode.WriteOnly, PixelFormat.Format32bppRgb);
+            for (int y = 0; y < frame.Height; y++)
+            {
+                System.Buffer.MemoryCopy((byte*)*bmp + y * frame.Width * 4, (byte*)bits.Scan0 + y * bits.Stride, bits.Stride, frame.Width * 4);
+            }
+            frame.UnlockBits(bits);
+            if (UpdatePictureEvent != null)
+            {
+                UpdatePictureEvent(frame);
             }
         }
 
