@@ -633,6 +633,13 @@ namespace FQ2_Simulator {
                 MultiScreenControllerCLR.UpdatePictureEventDelegate(this.UpdatePicture);
 
             this.multiScreenControllerCLRBindingSource.DataSource = mscCLR;
+            // Mono's BindingSource does not pass an item's PropertyChanged on to its bindings, so
+            // the picture box is refreshed here when the screen image changes (on the UI thread).
+            mscCLR.PropertyChanged += (sender, e) => {
+                if (e.PropertyName == "DisplayImage") {
+                    this.multiScreenControllerCLRBindingSource.ResetBindings(false);
+                }
+            };
             mscCLR.Startup(this.pbxMultiScreen.Size.Width, this.pbxMultiScreen.Size.Height);
 
             // This polls every 500 ms until the multi-screen controller reports ControlMode 1,
