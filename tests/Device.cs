@@ -24,6 +24,20 @@ namespace Tests
         }
 
         /// <summary>
+        /// A CoreRA connected to the device, once it has raised ProcessStarted.
+        /// </summary>
+        internal static Omron.FQ_Control.CoreRA Connected()
+        {
+            Sensor.ToString();
+            Omron.FQ_Control.CoreRA core = new Omron.FQ_Control.CoreRA(new System.ComponentModel.Container());
+            bool started = false;
+            core.ProcessStarted += sender => started = true;
+            core.ConnectStart("127.0.0.1");
+            Assert.True(Eventually(() => started));
+            return core;
+        }
+
+        /// <summary>
         /// Writes a .bmp of one grey level in a new folder and returns its path.
         /// </summary>
         internal static string Image(int grey, string name = "image.bmp")

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Drawing;
 using MultiScreenController;
 using Omron.FQ_Control;
@@ -28,9 +27,7 @@ namespace Tests
         public void StartupReachesControlModeOneAndMeasurementsReachTheScreen()
         {
             Assert.True(Device.Eventually(() => Controller.ControlMode == 1 && picture != null));
-            CoreRA core = new CoreRA(new Container());
-            core.ConnectStart("127.0.0.1");
-            Assert.True(Device.Eventually(() => core.IsConnected));
+            CoreRA core = Device.Connected();
             int count = Controller.MeasureDispCount;
             Assert.Equal(0, core.ReMeasure(Device.Image(20)));
             Assert.True(Device.Eventually(() => Controller.MeasureDispCount == count + 1));

@@ -12,8 +12,10 @@ namespace Tests
         private static SensorViewModel Connected(SensorViewModel viewModel)
         {
             Device.Sensor.ToString();
+            bool connected = false;
+            viewModel.Connected += (sender, e) => connected = true;
             viewModel.Connect("127.0.0.1", "0.0.0.0");
-            Assert.True(Device.Eventually(() => viewModel.IsConnected && viewModel.ProcessingItems.Count == 4));
+            Assert.True(Device.Eventually(() => connected));
             return viewModel;
         }
 

@@ -134,8 +134,6 @@ namespace SensingSoftwareSim
             }
         }
 
-        public int Judge { get { lock (sync) { return judge; } } }
-
         private static Scene NewScene(int no)
         {
             Scene scene = new Scene();
