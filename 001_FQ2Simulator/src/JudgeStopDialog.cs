@@ -39,7 +39,7 @@ namespace FQ2_Simulator
             btnBrowse.SetBounds(378, 78, 30, 23);
             btnBrowse.Click += btnBrowse_Click;
             Controls.AddRange(new Control[] { lblMessage, lblMoveTo, txtDstFolder, btnBrowse });
-            AddButton(Resources.Simulator_JudgeMonitorBtn1, DialogResult.OK, 12).Click += btnMove_Click;
+            AddButton(Resources.Simulator_JudgeMonitorBtn1, DialogResult.None, 12).Click += btnMove_Click;
             AddButton(Resources.Simulator_JudgeMonitorBtn0, DialogResult.Abort, 150);
             CancelButton = AddButton(Resources.Simulator_JudgeMonitorBtn2, DialogResult.Ignore, 288);
         }
@@ -83,8 +83,9 @@ namespace FQ2_Simulator
             if (!Directory.Exists(MoveDstFolder) || Path.GetFullPath(MoveDstFolder).TrimEnd('/', '\\') == Path.GetFullPath(srcFolder).TrimEnd('/', '\\'))
             {
                 MessageBox.Show(Resources.Simulator_JudgeMonitorMoveErr0, Resources.Simulator_MsgBoxTitleError);
-                DialogResult = DialogResult.None;
+                return;
             }
+            DialogResult = DialogResult.OK;
         }
     }
 }

@@ -33,7 +33,7 @@ static unsigned width, height;
 static uint32_t *frame;
 static uint8_t *image;
 static int judge = JUDGE_NC;
-static int touch_x = -1, touch_y = -1, key = -1;
+static int touch_x = -1, touch_y = -1, touching, key = -1;
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 static int wake[2];
 
@@ -198,13 +198,14 @@ int StartUp(void)
     return pthread_detach(thread);
 }
 
-/* Touch (0x6901 press, 0x6904 move, 0x6902 release: x in the low 16 bits, y in the high) and key
- * (0x6903) messages; the screen is redrawn from the engine's thread. */
+/* Touch (0x6901 press, then 0x6904 move and 0x6902 release: x in the low 16 bits, y in the high)
+ * and key (0x6903) messages; the screen is redrawn from the engine's thread. */
 int SendHmiMessage(unsigned target, int param1, unsigned message, int param2, void *data, unsigned value)
 {
     (void)target; (void)param1; (void)param2; (void)data;
     pthread_mutex_lock(&lock);
-    if (message == 0x6901 || message == 0x6902 || message == 0x6904) {
+    if (message == 0x6901 || (touching && (message == 0x6902 || message == 0x6904))) {
+        touching = message != 0x6902;
         touch_x = (int)(value & 0xFFFF);
         touch_y = (int)(value >> 16);
     } else if (message == 0x6903) {

@@ -5,6 +5,7 @@
 // given, feeds the touch-screen engine stand-in (TCP 12346), and exits when its parent does.
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Threading;
 
 namespace SensingSoftwareSim
@@ -31,9 +32,16 @@ namespace SensingSoftwareSim
         {
             try
             {
-                return !Process.GetProcessById(processId).HasExited;
+                if (Process.GetProcessById(processId).HasExited)
+                {
+                    return false;
+                }
+                // A parent that has ended but is not reaped yet is a zombie (state Z): it has
+                // exited too, though Mono does not say so.
+                string stat = "/proc/" + processId + "/stat";
+                return !File.Exists(stat) || File.ReadAllText(stat).Split(')')[1].Trim()[0] != 'Z';
             }
-            catch (ArgumentException)
+            catch (Exception)
             {
                 return false;
             }

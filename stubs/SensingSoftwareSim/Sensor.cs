@@ -531,11 +531,11 @@ namespace SensingSoftwareSim
 
         private static string BlobKey(int command, int no)
         {
-            // Download, ask-download and upload ids of one kind share their low nibble pair.
+            // The ask-download, download and upload ids of each kind of data.
             switch (command)
             {
                 case 0x1300: case 0x1301: case 0x7100: return "scene group";
-                case 0x1310: case 0x1311: case 0x7102: return "scene " + no;
+                case 0x1310: case 0x1311: case 0x7102: return "scene no " + no;
                 case 0x1320: case 0x1321: case 0x7104: return "system";
                 case 0x1330: case 0x1331: case 0x7106: return "all";
                 case 0x1350: case 0x1351: case 0x7108: return "calibration group";
@@ -547,7 +547,7 @@ namespace SensingSoftwareSim
 
         private byte[] Blob(int command, int no)
         {
-            if (BlobKey(command, no).StartsWith("scene ", StringComparison.Ordinal))
+            if (BlobKey(command, no).StartsWith("scene no ", StringComparison.Ordinal))
             {
                 return scenes[Math.Min(Math.Max(no, 0), SceneCount - 1)].Data;
             }
@@ -557,7 +557,7 @@ namespace SensingSoftwareSim
 
         private void SetBlob(int command, int no, byte[] data)
         {
-            if (BlobKey(command, no).StartsWith("scene ", StringComparison.Ordinal))
+            if (BlobKey(command, no).StartsWith("scene no ", StringComparison.Ordinal))
             {
                 scenes[Math.Min(Math.Max(no, 0), SceneCount - 1)].Data = data;
             }
