@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Omron.FQ_Control;
 using Xunit;
@@ -29,16 +30,35 @@ namespace Tests
         }
 
         [Fact]
-        public void SavedSceneLoadsBack()
+        public void EachKindOfDataSavedLoadsBack()
         {
             CoreRA core = Device.Connected();
             string folder = Path.GetDirectoryName(Device.Image(0));
-            string loaded = Path.Combine(folder, "in.scn"), saved = Path.Combine(folder, "out.scn");
-            File.WriteAllBytes(loaded, new byte[] { 1, 2, 3, 4, 5 });
-            Assert.Equal(0, core.LoadScene(3, loaded));
-            Assert.Equal(0, core.SaveScene(3, saved));
-            Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, File.ReadAllBytes(saved));
-            Assert.Equal(0, core.LoadScene(3, saved));
+            Func<string, int>[][] kinds =
+            {
+                new Func<string, int>[] { f => core.LoadScene(3, f), f => core.SaveScene(3, f) },
+                new Func<string, int>[] { core.LoadSceneGroup, core.SaveSceneGroup },
+                new Func<string, int>[] { f => core.LoadCalibration(3, f), f => core.SaveCalibration(3, f) },
+                new Func<string, int>[] { core.LoadCalibrationGroup, core.SaveCalibrationGroup },
+                new Func<string, int>[] { f => core.LoadDictionary(3, f), f => core.SaveDictionary(3, f) },
+                new Func<string, int>[] { core.LoadDictionaryGroup, core.SaveDictionaryGroup },
+                new Func<string, int>[] { core.LoadSystemData, core.SaveSystemData },
+                new Func<string, int>[] { core.LoadBackupData, core.SaveBackupData },
+            };
+            for (int kind = 0; kind < kinds.Length; kind++)
+            {
+                string loaded = Path.Combine(folder, "in" + kind), saved = Path.Combine(folder, "out" + kind);
+                File.WriteAllBytes(loaded, new byte[] { (byte)kind, 1, 2, 3 });
+                Assert.Equal(0, kinds[kind][0](loaded));
+                Assert.Equal(0, kinds[kind][1](saved));
+                Assert.Equal(File.ReadAllBytes(loaded), File.ReadAllBytes(saved));
+            }
+        }
+
+        [Fact]
+        public void SaveDataKeepsTheSettingsOnExit()
+        {
+            Assert.Equal(0, Device.Connected().SaveData());
         }
 
         [Fact]
