@@ -38,6 +38,19 @@ namespace Tests
         }
 
         /// <summary>
+        /// The view model connected to the device, once it has raised Connected.
+        /// </summary>
+        internal static Omron.FQDotNet.SensorViewModel Connected(Omron.FQDotNet.SensorViewModel viewModel)
+        {
+            Sensor.ToString();
+            bool connected = false;
+            viewModel.Connected += (sender, e) => connected = true;
+            viewModel.Connect("127.0.0.1", "0.0.0.0");
+            Assert.True(Eventually(() => connected));
+            return viewModel;
+        }
+
+        /// <summary>
         /// Writes a .bmp of one grey level in a new folder and returns its path.
         /// </summary>
         internal static string Image(int grey, string name = "image.bmp")

@@ -14,16 +14,6 @@ namespace Tests
     /// </summary>
     public class LibraryTests
     {
-        private static SensorViewModel Connected(SensorViewModel viewModel)
-        {
-            Device.Sensor.ToString();
-            bool connected = false;
-            viewModel.Connected += (sender, e) => connected = true;
-            viewModel.Connect("127.0.0.1", "0.0.0.0");
-            Assert.True(Device.Eventually(() => connected));
-            return viewModel;
-        }
-
         private static SensorViewModel Searched()
         {
             Device.Sensor.ToString();
@@ -95,7 +85,7 @@ namespace Tests
             viewModel.model.LoggingFileItemSetting.LoggingImgFileFullPath = folder;
             viewModel.model.LoggingFileItemSetting.IsUseTotalResult = true;
             viewModel.ImageLoggingFileSave = true;
-            Connected(viewModel);
+            Device.Connected(viewModel);
             Assert.Equal(0, viewModel.ReMeasure(Device.Image(20)));
             Assert.True(Device.Eventually(() => Directory.Exists(Path.Combine(folder, "NG")) && Directory.GetFiles(Path.Combine(folder, "NG"), "img_Scn000_*.ifz").Length == 1));
             string image = Directory.GetFiles(Path.Combine(folder, "NG"))[0];
@@ -105,7 +95,7 @@ namespace Tests
         [Fact]
         public void TrendAndHistogramFollowTheLoggedResults()
         {
-            SensorViewModel viewModel = Connected(new SensorViewModel());
+            SensorViewModel viewModel = Device.Connected(new SensorViewModel());
             viewModel.ClearTrendGraphCallback();
             viewModel.ClearHistoGramCallback();
             Assert.Equal(0, viewModel.TrendGraphWindowInfo.DisplayDataCount);
@@ -144,7 +134,7 @@ namespace Tests
         [Fact]
         public void ScenesUnitsParametersAndPortsKeepWhatIsSet()
         {
-            SensorViewModel viewModel = Connected(new SensorViewModel());
+            SensorViewModel viewModel = Device.Connected(new SensorViewModel());
             try
             {
                 Assert.Equal(0, viewModel.SetSceneTitle(5, "Bottles"));

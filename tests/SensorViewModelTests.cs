@@ -9,21 +9,11 @@ namespace Tests
 {
     public class SensorViewModelTests
     {
-        private static SensorViewModel Connected(SensorViewModel viewModel)
-        {
-            Device.Sensor.ToString();
-            bool connected = false;
-            viewModel.Connected += (sender, e) => connected = true;
-            viewModel.Connect("127.0.0.1", "0.0.0.0");
-            Assert.True(Device.Eventually(() => connected));
-            return viewModel;
-        }
-
         [Fact]
         public void DisplayDataOfAMeasurementGivesJudgeAndImage()
         {
             SensorViewModel viewModel = new SensorViewModel { PictureboxSize = new Size(320, 240) };
-            Connected(viewModel);
+            Device.Connected(viewModel);
             Assert.Equal(0, viewModel.ReMeasure(Device.Image(30)));
             Assert.True(Device.Eventually(() => viewModel.Judge == (int)TYPE_JUDGE.JUDGE_NG && viewModel.DisplayImage != null));
             Assert.Equal(320, viewModel.DisplayImage.Width);
@@ -40,7 +30,7 @@ namespace Tests
             viewModel.model.DecimalSymbol = 1;
             viewModel.model.DataLoggingDirectory = folder;
             viewModel.model.DataloggingFileSave = true;
-            Connected(viewModel);
+            Device.Connected(viewModel);
             Assert.Equal(0, viewModel.ReMeasure(Device.Image(200)));
             Assert.True(Device.Eventually(() => Directory.Exists(folder) && Directory.GetFiles(folder, "*.csv", SearchOption.AllDirectories).Any()
                 && File.ReadAllText(Directory.GetFiles(folder, "*.csv", SearchOption.AllDirectories)[0]).Split('\r').Length > 2));
