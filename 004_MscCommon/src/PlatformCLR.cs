@@ -22,8 +22,7 @@ namespace MscCommon
     {
       _SOCKET_TCP = 0,
       _SOCKET_UDP = 1,
-      _SOCKET_STATE_NO_CONNECT = 2,
-      SOCKETTYPE_LIB_SERVER = _SOCKET_UDP
+      _SOCKET_STATE_NO_CONNECT = 2
     };
 
     /// <summary>

@@ -226,7 +226,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 Int32[] noDataRecvedSendIpAddress = new Int32[8];
 
                 //受信
-                ret = this.mscCom.GetSocketNoDataRecved(PlatformCLR._SOCKET_TYPE.SOCKETTYPE_LIB_SERVER, out recvSocketNo, ref noDataRecvedSendIpAddress);
+                ret = this.mscCom.GetSocketNoDataRecved(PlatformCLR._SOCKET_TYPE._SOCKET_UDP, out recvSocketNo, ref noDataRecvedSendIpAddress);
 
                 //受信有無確認
                 if (ret < 0)
@@ -244,7 +244,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 // the parse below.
                 Byte[] recvBuffer = new Byte[1024];
                 Int32 recvLength = 1024;
-                ret = this.mscCom.RecvMSCCommandData(PlatformCLR._SOCKET_TYPE.SOCKETTYPE_LIB_SERVER, ref receiveSocketNo, ref recvBuffer, ref recvLength);
+                ret = this.mscCom.RecvMSCCommandData(PlatformCLR._SOCKET_TYPE._SOCKET_UDP, ref receiveSocketNo, ref recvBuffer, ref recvLength);
                 if (ret < 0)
                 {
                     continue;
@@ -387,7 +387,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 Int32 recvSocketNo;
 
                 //受信
-                Int32 ret = this.mscCom.GetSocketNoDataRecved(PlatformCLR._SOCKET_TYPE.SOCKETTYPE_LIB_SERVER, out recvSocketNo, ref noDataRecvedSendIpAddress);
+                Int32 ret = this.mscCom.GetSocketNoDataRecved(PlatformCLR._SOCKET_TYPE._SOCKET_UDP, out recvSocketNo, ref noDataRecvedSendIpAddress);
 
                 //受信有無確認
                 if (ret < 0)
@@ -401,7 +401,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 Int32 receiveSocketNo = 0;
                 Byte[] recvBuffer = new Byte[1024];
                 Int32 recvLength = 1024;
-                ret = this.mscCom.RecvMSCCommandData(PlatformCLR._SOCKET_TYPE.SOCKETTYPE_LIB_SERVER, ref receiveSocketNo, ref recvBuffer, ref recvLength);
+                ret = this.mscCom.RecvMSCCommandData(PlatformCLR._SOCKET_TYPE._SOCKET_UDP, ref receiveSocketNo, ref recvBuffer, ref recvLength);
                 if (ret < 0)
                 {
                     continue;
@@ -505,7 +505,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 Int32 recvSocketNo;
 
                 //受信
-                ret = this.mscCom.GetSocketNoDataRecved(PlatformCLR._SOCKET_TYPE.SOCKETTYPE_LIB_SERVER, out recvSocketNo, ref noDataRecvedSendIpAddress);
+                ret = this.mscCom.GetSocketNoDataRecved(PlatformCLR._SOCKET_TYPE._SOCKET_UDP, out recvSocketNo, ref noDataRecvedSendIpAddress);
 
                 //受信有無確認
                 if (ret < 0)
@@ -519,7 +519,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 Int32 receiveSocketNo = 0;
                 Byte[] recvBuffer = new Byte[1024];
                 Int32 recvLength = 1024;
-                ret = this.mscCom.RecvMSCCommandData(PlatformCLR._SOCKET_TYPE.SOCKETTYPE_LIB_SERVER, ref receiveSocketNo, ref recvBuffer, ref recvLength);
+                ret = this.mscCom.RecvMSCCommandData(PlatformCLR._SOCKET_TYPE._SOCKET_UDP, ref receiveSocketNo, ref recvBuffer, ref recvLength);
                 if (ret < 0)
                 {
                     continue;
@@ -602,7 +602,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 Int32 recvSocketNo;
 
                 //受信
-                ret = this.mscCom.GetSocketNoDataRecved(PlatformCLR._SOCKET_TYPE.SOCKETTYPE_LIB_SERVER, out recvSocketNo, ref noDataRecvedSendIpAddress);
+                ret = this.mscCom.GetSocketNoDataRecved(PlatformCLR._SOCKET_TYPE._SOCKET_UDP, out recvSocketNo, ref noDataRecvedSendIpAddress);
 
                 //受信有無確認
                 if (ret < 0)
@@ -616,7 +616,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                 Int32 receiveSocketNo = 0;
                 Byte[] recvBuffer = new Byte[1024];
                 Int32 recvLength = 1024;
-                ret = this.mscCom.RecvMSCCommandData(PlatformCLR._SOCKET_TYPE.SOCKETTYPE_LIB_SERVER, ref receiveSocketNo, ref recvBuffer, ref recvLength);
+                ret = this.mscCom.RecvMSCCommandData(PlatformCLR._SOCKET_TYPE._SOCKET_UDP, ref receiveSocketNo, ref recvBuffer, ref recvLength);
                 if (ret < 0)
                 {
                     continue;
