@@ -24,8 +24,8 @@ namespace SensingSoftwareSim
     {
         public const int CommandPort = 12345;
         public const int EnginePort = 12346;
-        public const int Threshold = 128;
-        public const string Model = "FQ2-CH10010F-M";
+        private const int Threshold = 128;
+        private const string Model = "FQ2-CH10010F-M";
 
         private const int OK = 0, NG = -1, NC = -2;
         private const int CameraWidth = 752, CameraHeight = 480;
@@ -116,7 +116,6 @@ namespace SensingSoftwareSim
         private byte[] ipAlias = new byte[4];
         private byte[] image = new byte[CameraWidth * CameraHeight * 3];
         private int judge = NC;
-        private double mean;
         private int measureCount, okCount, ngCount, nextId;
         private bool continuous;
         private readonly List<TcpListener> listeners = new List<TcpListener>();
@@ -151,24 +150,6 @@ namespace SensingSoftwareSim
             engineListener.Start();
             Run(AnswerUdp);
             Run(AcceptEngine);
-        }
-
-        public void Stop()
-        {
-            engineListener.Stop();
-            udp.Close();
-            lock (sync)
-            {
-                listeners.ForEach(l => l.Stop());
-                foreach (Client client in clients)
-                {
-                    client.Socket.Close();
-                }
-                if (engine != null)
-                {
-                    engine.Close();
-                }
-            }
         }
 
         private static void Run(ThreadStart work)
@@ -743,8 +724,7 @@ namespace SensingSoftwareSim
                 {
                     image = pixels;
                 }
-                mean = image.Average(b => (double)b);
-                judge = mean >= Threshold ? OK : NG;
+                judge = image.Average(b => (double)b) >= Threshold ? OK : NG;
                 measureCount++;
                 if (judge == OK) okCount++; else ngCount++;
                 targets = new List<Client>(clients);
