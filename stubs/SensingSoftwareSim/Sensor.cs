@@ -482,6 +482,9 @@ namespace SensingSoftwareSim
             {
                 kept[get] = sets = new List<byte[]>();
             }
+            // A set of the same shape and arguments (all but a value of up to 8 bytes) replaces
+            // the older one.
+            sets.RemoveAll(set => set.Length == data.Length && set.Take(data.Length - 8).SequenceEqual(data.Take(data.Length - 8)));
             sets.Insert(0, data);
         }
 
