@@ -727,7 +727,7 @@ namespace SensingSoftwareSim
                 {
                     image = pixels;
                 }
-                judge = image.Average(b => (double)b) >= Threshold ? OK : NG;
+                judge = ColourMeans().Average() >= Threshold ? OK : NG;
                 measureCount++;
                 if (judge == OK) okCount++; else ngCount++;
                 targets = new List<Client>(clients);
