@@ -1069,8 +1069,7 @@ namespace FQ2_Simulator {
                 ret = this.coreRA1.ReMeasure(this.directoryPath + "\\" + this.fileName);
 
                 // The wait runs in 50 ms steps (WATCH_INTERVAL), and only when CoreRA accepted the
-                // request; a nonzero code is returned at once. Any exception is swallowed, and ret
-                // keeps the value it had.
+                // request; a nonzero code is returned at once. Any exception gives -1.
                 if (ret == 0) {
                     // The measurement and wait for the end of the notification.
                     do {
@@ -1078,6 +1077,7 @@ namespace FQ2_Simulator {
                     } while (this.mscCLR.MeasureDispCount == dispCount);
                 }
             } catch {
+                ret = -1;
             }
 
             this.RefreshImageNoInfo();
@@ -1434,6 +1434,8 @@ namespace FQ2_Simulator {
                                     FQ_ControlResources.Properties.Resources.Simulator_LoadErrorRead2,
                                     FQ_ControlResources.Properties.Resources.Simulator_MsgBoxTitleError);
                 }
+                dataNoDialog.Dispose();
+                dataNoDialog = null;
             }
         }
 

@@ -122,18 +122,24 @@ namespace Omron.FQDotNet
 
         public void EnqueueLoggingDataFile(string line)
         {
-            this.loggingDataFileQueue.Enqueue(line);  //追加する
-
-            if (this.loggingDataFileQueue.Count > MAX_LOGDATA)
+            lock (this.loggingDataFileQueue)
             {
-                this.loggingDataFileQueue.Dequeue();      //古いものを削除
-                throw new OverflowException();
+                this.loggingDataFileQueue.Enqueue(line);  //追加する
+
+                if (this.loggingDataFileQueue.Count > MAX_LOGDATA)
+                {
+                    this.loggingDataFileQueue.Dequeue();      //古いものを削除
+                    throw new OverflowException();
+                }
             }
         }
 
         public void ClearLoggingDataQueue()
         {
-            loggingDataQueue.Clear();
+            lock (lockLogDataQueue)
+            {
+                loggingDataQueue.Clear();
+            }
 
             this.trendStartIndex = 0;
             this.trendDataCount = 0;
@@ -180,7 +186,7 @@ namespace Omron.FQDotNet
 
         public IList<LoggingImage> ConvertToAllLoggingImage(byte[] binaryData)
         {
-            return ConvertToAllLoggingImage(binaryData, 0, binaryData.Length, null);
+            return ConvertToAllLoggingImage(binaryData, 0, binaryData == null ? 0 : binaryData.Length, null);
         }
 
         public unsafe IList<LoggingImage> ConvertToAllLoggingImage(byte[] binaryData, int startIndex, int dataSize, IList<LoggingImage> oldLoggingImages)
@@ -190,10 +196,10 @@ namespace Omron.FQDotNet
                 throw new ArgumentException("binaryData is null.");
             }
             var headerSize = sizeof(LoggingImageHeader);
-            var offset = 0;
+            var offset = startIndex;
             var ret = new List<LoggingImage>();
             int loggingCounter = 0;
-            while (offset < binaryData.Length)
+            while (offset < startIndex + dataSize)
             {
                 LoggingImage oldLoggingImage = oldLoggingImages == null ? null : oldLoggingImages.ElementAtOrDefault(loggingCounter++);
                 if (binaryData.Length < offset + headerSize)
@@ -429,6 +435,7 @@ namespace Omron.FQDotNet
                     {
                         Boolean bExist = File.Exists(this.loggingDataFilePath);
 
+                        lock (this.loggingDataFileQueue)
                         using (_logWriter = new System.IO.StreamWriter(this.loggingDataFilePath, true, Encoding.Default))
                         {
                             _logWriter.Write(this.loggingDataFileQueue.Dequeue());
@@ -450,6 +457,7 @@ namespace Omron.FQDotNet
                 {
                     Boolean bExist = File.Exists(this.loggingDataFilePath);
 
+                    lock (this.loggingDataFileQueue)
                     using (_logWriter = new System.IO.StreamWriter(this.loggingDataFilePath, true, Encoding.Default))
                     {
                         _logWriter.Write(this.loggingDataFileQueue.Dequeue());

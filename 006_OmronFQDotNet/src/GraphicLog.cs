@@ -217,8 +217,8 @@ namespace Omron.FQDotNet
             double dx = px2 - px1;
             double dy = py2 - py1;
             double len = Math.Sqrt(dx * dx + dy * dy);
-            double ax = (pw * dy) / len;
-            double ay = (pw * dx) / len;
+            double ax = len == 0 ? 0 : (pw * dy) / len;
+            double ay = len == 0 ? 0 : (pw * dx) / len;
             PointF[] pp = new PointF[4];
             pp[0] = new PointF((float)(px1 + ax), (float)(py1 - ay));
             pp[1] = new PointF((float)(px2 + ax), (float)(py2 - ay));
@@ -226,6 +226,7 @@ namespace Omron.FQDotNet
             pp[3] = new PointF((float)(px1 - ax), (float)(py1 + ay));
 
             g.DrawPolygon( pen, pp );
+            pen.Dispose();
         }
 
         private int TransCoordLineW(int originX, int originY, double ratio, double x1, double y1, double x2, double y2, double w,
@@ -296,6 +297,7 @@ namespace Omron.FQDotNet
 
             Pen pen = new Pen(b, (float)(4 * r));
             g.DrawRectangle(pen, (float)px1, (float)py1, (float)(px2 - px1), (float)(py2 - py1));
+            pen.Dispose();
         }
 
         private int TransCoordBox(int originX, int originY, double ratio, double x1, double y1, double x2, double y2,
@@ -369,6 +371,7 @@ namespace Omron.FQDotNet
             {
                 g.DrawEllipse(pen, (float)(px - pr), (float)(py - pr), (float)(pr * 2), (float)(pr * 2));
             }
+            pen.Dispose();
         }
         private int TransCoordCircleW(int originX, int originY, double ratio, 
             double x, double y, double r, double w,
@@ -434,6 +437,7 @@ namespace Omron.FQDotNet
                 out px, out py, out pa, out pb, out pw, 0);
             Pen pen = new Pen(b, (float)pw);
             g.DrawEllipse(pen, (float)(px - pa), (float)(py - pb), (float)(pa * 2), (float)(pb * 2));
+            pen.Dispose();
         }
 
         private int TransCoordEllipse(int originX, int originY, double ratio,
@@ -500,7 +504,8 @@ namespace Omron.FQDotNet
             this.TransCoordPoint(originX, originY, ratio, this.cx, this.cy, this.r, this.w,
                 out px, out py, out pr, out pw, 0);
             Pen pen = new Pen(b, (float)(pw));
-            g.DrawArc(pen, (float)(px - pr), (float)(py - pr), (float)(pr * 2), (float)(pr * 2), (float)st, (float)et);
+            g.DrawArc(pen, (float)(px - pr), (float)(py - pr), (float)(pr * 2), (float)(pr * 2), (float)st, (float)(et - st));
+            pen.Dispose();
         }
 
         private int TransCoordPoint(int originX, int originY, double ratio, double x, double y, double r, double w,
@@ -612,6 +617,7 @@ namespace Omron.FQDotNet
             }
             Pen pen = new Pen(b, (float)(4 * r));
             g.DrawPolygon(pen, p);
+            pen.Dispose();
         }
 
         private int TransCoordPoint(int originX, int originY, double ratio, double x, double y,
@@ -700,6 +706,7 @@ namespace Omron.FQDotNet
         {
             Font drawFont = new Font(FontFamily.GenericMonospace, (int)(12 * r));
             g.DrawString(ToString(), drawFont, b, (float)((x - originX) * r), (float)((y - originY) * r));
+            drawFont.Dispose();
         }
     }
 }

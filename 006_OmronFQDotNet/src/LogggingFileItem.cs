@@ -106,8 +106,7 @@ namespace Omron.FQDotNet
 
             set
             { loggingDataFileName = value;
-                // Setting a name that ends in ".csv" leaves LoggingDataFileFullName as it was,
-                // since SetLoggingFileName returns early.
+                // A name that ends in ".csv" is used as the file name as it is.
                 if (isLoggingDataEnable) { SetLoggingDataFile(false); }
             }
         }
@@ -203,9 +202,10 @@ namespace Omron.FQDotNet
         // データロギング用ファイル名設定
         public void SetLoggingFileName(bool isSceneSwitch)
         {
-            // .csv だったら何もしない
+            // .csv だったらその名前をそのまま使う
             if (loggingDataFileName.EndsWith(".csv"))
             {
+                this.LoggingDataFileFullName = loggingDataFileName;
                 return;
             }
             // デフォルト名を使った名前の作成

@@ -22,6 +22,10 @@ namespace Omron.FQDotNet
 			where T : struct
 		{
 			var bytes = reader.ReadBytes(Marshal.SizeOf(typeof(T)));
+			if (bytes.Length < Marshal.SizeOf(typeof(T)))
+			{
+				throw new EndOfStreamException();
+			}
 			return StructFromBytes<T>(bytes);
 		}
 

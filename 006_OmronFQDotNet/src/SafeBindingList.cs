@@ -25,7 +25,8 @@ namespace Omron.FQDotNet
         }
         protected override void OnAddingNew(AddingNewEventArgs e)
         {
-            dispatch.BeginInvoke(new Action<AddingNewEventArgs>(base.OnAddingNew), e);
+            // AddNew reads e.NewObject as soon as this returns, so the handlers run now.
+            base.OnAddingNew(e);
         }
     }
 }

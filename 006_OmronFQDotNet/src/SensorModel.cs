@@ -804,7 +804,7 @@ namespace Omron.FQDotNet
             int resultCode = -1;
             if (!this.IsConnected)
             {
-                new InvalidOperationException();
+                throw new InvalidOperationException();
             }
             byte[] sceneData;
             this.visionComm.GetSceneData(out sceneData);
@@ -1176,9 +1176,11 @@ namespace Omron.FQDotNet
             if (this.IsConnected)
             {
                 result = this.visionComm.BeginLoggingImage();
-
-                result = this.visionComm.BeginGetLoggingImage(
-                            new LoggingImageDelegate(this.GotLoggingImage));
+                if (result == 0)
+                {
+                    result = this.visionComm.BeginGetLoggingImage(
+                                new LoggingImageDelegate(this.GotLoggingImage));
+                }
             }
             else
             {
@@ -1417,7 +1419,10 @@ namespace Omron.FQDotNet
                     diskLogger.EnqueueLoggingData(loggingDatas);
                     if (this.LoggingDataReceived != null)
                     {
-                        this.LoggingDataReceived.BeginInvoke(this, loggingDatas, null, null);
+                        foreach (LoggingDataEventHandler handler in this.LoggingDataReceived.GetInvocationList())
+                        {
+                            handler.BeginInvoke(this, loggingDatas, null, null);
+                        }
                     }
 
                     if (!DataloggingFileSave || this.OperationMode != 1)
@@ -1490,9 +1495,9 @@ namespace Omron.FQDotNet
 
                 tempLog = tempLog.TrimEnd(fieldSp.ToCharArray());
                 sbLogData.Append(tempLog);
+                sbLogData.Append(RecodeSP);
             }
 
-            sbLogData.Append(RecodeSP);
             return sbLogData;
         }
 
@@ -2079,7 +2084,10 @@ namespace Omron.FQDotNet
                 {
                     if (this.OptionalDataRecieved != null)
                     {
-                        this.OptionalDataRecieved.BeginInvoke(this, code, giveUnit, giveOption, giveString, null, null);
+                        foreach (OptionalDataRecievedEventHandler handler in this.OptionalDataRecieved.GetInvocationList())
+                        {
+                            handler.BeginInvoke(this, code, giveUnit, giveOption, giveString, null, null);
+                        }
                     }
                 }
                 catch (Exception ex)

@@ -419,9 +419,9 @@ namespace Omron.FQDotNet
             int width = (int)(isColor ? imageX * 3 : imageX); // 横画素数
             int size = width * imageY;
 
-            // Frames more than 8 bytes away from the computed size are rejected and the image is
-            // cleared. This tolerance matches the padding accepted by updateFlag below.
-            if (Math.Abs(size - displayData.Image.Length) > 8)
+            // Frames shorter than the computed size, or more than 8 bytes longer, are rejected and
+            // the image is cleared. This tolerance matches the padding accepted by updateFlag below.
+            if (displayData.Image.Length < size || displayData.Image.Length - size > 8)
             {
                 DisplayImage = null;
                 return;
@@ -507,6 +507,7 @@ namespace Omron.FQDotNet
                             Graphics g = Graphics.FromImage(bmp_fit);
                             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
                             g.DrawImage(bmp, 0, 0, bmp_fit.Width, bmp_fit.Height);
+                            g.Dispose();
                         }
                         else
                         {
@@ -515,12 +516,14 @@ namespace Omron.FQDotNet
                             Graphics g = Graphics.FromImage(bmp_fit);
                             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
                             g.DrawImage(bmp, 0, 0, bmp_fit.Width, bmp_fit.Height);
+                            g.Dispose();
                         }
                         // The graphics scale follows the stretch from the received width to the
                         // fitted width, times the display ratio. For example, 320 pixels stretched
                         // to 400 with ratio 1 gives 1.25, which is then divided by skip.
                         double ratio2 = ratio * bmp_fit.Width / imageX;
-                        displayData.Graphics.Draw(Graphics.FromImage(bmp_fit),
+                        using (Graphics overlay = Graphics.FromImage(bmp_fit))
+                        displayData.Graphics.Draw(overlay,
                                 model.DispConfig.ImageWindowInfo.originX,
                                 model.DispConfig.ImageWindowInfo.originY,
                                 ratio2 / model.DispConfig.ImageWindowInfo.skip);
@@ -534,14 +537,16 @@ namespace Omron.FQDotNet
                         Graphics g = Graphics.FromImage(bmp_fit);
                         g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
                         g.DrawImage(bmp, 0, 0, bmp_fit.Width, bmp_fit.Height);
-                        displayData.Graphics.Draw(Graphics.FromImage(bmp_fit),
+                        displayData.Graphics.Draw(g,
                                 model.DispConfig.ImageWindowInfo.originX,
                                 model.DispConfig.ImageWindowInfo.originY,
                                 (double)ratio * (double)model.DispConfig.ImageWindowInfo.skip);
+                        g.Dispose();
                     }
                     DisplayImage = bmp_fit;
                 }
             }
+            bmp.Dispose();
         }
 
         private void DispDataToTextWindowData(object sender, DISP_DATA displayData)
@@ -1244,10 +1249,11 @@ namespace Omron.FQDotNet
             else
             {
                 string ext = Path.GetExtension(fileName);
+                // Any directory part of the given name is dropped, so the file stays in the SCN
+                // folder, and any extension other than .scn is replaced.
+                fileName = Path.GetFileName(fileName.Replace('\\', '/'));
                 if (ext != ".scn")
                 {
-                    // Any extension other than .scn is replaced, and any directory part of the
-                    // given name is dropped.
                     fileName = Path.GetFileNameWithoutExtension(fileName) + ".scn";
                 }
             }
@@ -2330,16 +2336,21 @@ namespace Omron.FQDotNet
         public int GetOutItemFigureData(string ident, int figNo, out int[] figure)
         {
             SMComm.UnitInfo unitInfo;
-            // Buffer sizes for the output figure: 177 ints hold the largest figure read here.
+            // Buffer sizes for the output figure: 177 ints, or more when the sensor sends a larger
+            // figure.
             byte[] imgData = new byte[680 + 28];// 23線分 + 8図形+19点分ぶんのと図形番号 を抽出する
             figure = new int[177];
 
             model.VisionComm.BeginSettingParameter(ProcessingItems[(int)LoggingItemKind.OUTPUT].IndexOf(ident), SMComm.ItemKinds.OutputItem, out unitInfo);
             int nReturn = model.VisionComm.GetFigureData(unitInfo, figNo, out imgData);
 
-            for (int i = 0; i < BitConverter.ToUInt16(imgData, 0) / 4; i++)
+            if (nReturn == SMComm.CommErr.Normal)
             {
-                figure[i] = BitConverter.ToInt32(imgData, (i * 4));
+                figure = new int[Math.Max(figure.Length, imgData.Length / 4)];
+                for (int i = 0; i < Math.Min(BitConverter.ToUInt16(imgData, 0), imgData.Length) / 4; i++)
+                {
+                    figure[i] = BitConverter.ToInt32(imgData, (i * 4));
+                }
             }
             model.VisionComm.EndSettingParameter(unitInfo);
             return nReturn;

@@ -97,6 +97,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
         private readonly object lockChangeScene = new object();
 
+        private readonly object lockChangeSceneFlg = new object();
+
         private readonly object lockChangeRunMode = new object();
 
         private readonly object lockChangeUnit = new object();
@@ -1042,6 +1044,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                     {
                         commLog.OutputStringLog(string.Format("recv CmdRestartTransMeas(0x7014)"));
                         ret = this.SendData(this.commId.CmdGetDispData, this.dispDataId);
+                        this.recvDispDataSize = 0;
                     }
                     else if (cmdId == this.commId.CmdAskGetLogImage) //MSC_CMD_ASK_GET_LOG_IMAGE(0x7210)
                     {
@@ -1315,22 +1318,38 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                     // changeSceneFlg marks a change in progress. A request that arrives meanwhile
                     // only sets reChangeScene. This thread then repeats the change with the newest
                     // changeSceneNo, after a 100 ms pause each time, until no further request has
-                    // come.
-                    if (this.changeSceneFlg == false)
+                    // come. The flags are tested and set under lockChangeSceneFlg, so a request
+                    // is either repeated here or starts a change of its own.
+                    bool first;
+                    lock (this.lockChangeSceneFlg)
                     {
-                        this.changeSceneFlg = true;
-                        this.changeSceneMethod(this.visionComm, this.changeSceneNo);
-                        while (reChangeScene == true)
+                        first = this.changeSceneFlg == false;
+                        if (first)
                         {
+                            this.changeSceneFlg = true;
+                        }
+                        else
+                        {
+                            reChangeScene = true;
+                        }
+                    }
+                    if (first)
+                    {
+                        this.changeSceneMethod(this.visionComm, this.changeSceneNo);
+                        while (true)
+                        {
+                            lock (this.lockChangeSceneFlg)
+                            {
+                                if (reChangeScene == false)
+                                {
+                                    this.changeSceneFlg = false;
+                                    break;
+                                }
+                            }
                             Thread.Sleep(100);
                             reChangeScene = false;
                             this.changeSceneMethod(this.visionComm, this.changeSceneNo);
                         }
-                        this.changeSceneFlg = false;
-                    }
-                    else
-                    {
-                        reChangeScene = true;
                     }
 
                 }
@@ -1339,10 +1358,17 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             {
                 // On failure, one pending repeat is still carried out. Both flags are then cleared
                 // so the next request starts afresh.
-                if (reChangeScene == true)
+                try
                 {
-                    reChangeScene = false;
-                    this.changeSceneMethod(this.visionComm, this.changeSceneNo);
+                    if (reChangeScene == true)
+                    {
+                        reChangeScene = false;
+                        this.changeSceneMethod(this.visionComm, this.changeSceneNo);
+                    }
+                }
+                catch (Exception repeatEx)
+                {
+                    commLog.OutputStringLog(string.Format("Error ChangeSceneThread() Exception {0}", repeatEx.Message));
                 }
                 this.changeSceneFlg = false;
                 this.reChangeScene = false;

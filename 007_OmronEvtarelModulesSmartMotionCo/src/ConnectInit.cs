@@ -672,7 +672,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             String address = Encoding.ASCII.GetString(cMacAddress);
 
             //バッファから"0"以降を削除する
-            Int32 terminator = address.IndexOf("\0", StringComparison.CurrentCulture);
+            Int32 terminator = address.IndexOf("\0", StringComparison.Ordinal);
             // Text after the first NUL is padding from the fixed-size field.
             if (terminator >= 0)
             {

@@ -268,8 +268,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// <summary>
         /// Reads the expansion unit, selects the tables, saves and switches the adjustment
         /// measurement mode, then starts the I/O monitor. A second call after success returns OK
-        /// without sending anything. On failure the flag stays false, so the mode may already be
-        /// changed with no saved state to undo it through EndIOMonitor.
+        /// without sending anything. On failure the flag stays false; a monitor that does not start
+        /// gets the saved mode back.
         /// </summary>
         internal int BeginIOMonitor()
         {
@@ -337,6 +337,8 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             errorID = model.comm.SendRecv(model.commId.CmdSwitchIOMonitor, (int)IOmonitorStatus.ON, dummySendData, out recvData);
             if (errorID != CommErr.Normal)
             {
+                // 調整計測モードを戻す
+                model.comm.SendRecv(model.commId.CmdSetAdjMeasMode, (int)adjMeasModeBak, dummySendData, out recvData);
                 goto end;
             }
 
@@ -367,9 +369,9 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             //現在保存中の設定値を格納
             SigCtlValue = BitConverter.ToInt32(recvData, 0);
 
-            // Refused with -1 only when the control mode is 1 or less and the monitor has not been
-            // started; either condition alone lets the read go on.
-            if (((int)SigCtlValue <= 1) && (this.runBeginIOMonitor == false))//制御対象がFQになっているかチェック
+            // Refused with -1 when the control mode is 1 or less and the monitor has not been
+            // started, and when no BeginIOMonitor has chosen the port tables yet.
+            if ((((int)SigCtlValue <= 1) && (this.runBeginIOMonitor == false)) || parallelSetTable == null)//制御対象がFQになっているかチェック
             {
                 errorID = -1;
                 goto end;
@@ -435,7 +437,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             SigCtlValue = BitConverter.ToInt32(recvData, 0);
 
-            if (((int)SigCtlValue <= 1) && (this.runBeginIOMonitor == false))
+            if ((((int)SigCtlValue <= 1) && (this.runBeginIOMonitor == false)) || parallelSetTable == null)
             {
                 errorID = -1;
                 goto end;
@@ -475,7 +477,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             RefVal = BitConverter.ToInt32(recvData, 0);
 
-            if (((int)RefVal <= 1) && (this.runBeginIOMonitor == false))
+            if ((((int)RefVal <= 1) && (this.runBeginIOMonitor == false)) || parallelSetTable == null)
             {
                 errorID = -1;
                 goto end;
@@ -534,7 +536,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
             RefVal = BitConverter.ToInt32(recvData, 0);
 
-            if (((int)RefVal <= 1) && (this.runBeginIOMonitor == false))
+            if ((((int)RefVal <= 1) && (this.runBeginIOMonitor == false)) || parallelSetTable == null)
             {
                 errorID = -1;
                 goto end;

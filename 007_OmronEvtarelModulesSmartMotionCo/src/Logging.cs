@@ -360,9 +360,10 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         {
             // Notices can arrive after EndGetLoggingImage has cleared the method, so they are
             // dropped.
-            if (loggingImageMethod != null)
+            LoggingImageDelegate method = loggingImageMethod;
+            if (method != null)
             {
-                loggingImageMethod(sender, data);
+                method(sender, data);
             }
         }
 
@@ -374,9 +375,10 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         private void GetLoggingDataOnAsk(VisionComm sender, byte[] data)
         {
             // Drops data notices that arrive while no caller is registered.
-            if (loggingDataMethod != null)
+            LoggingDataDelegate method = loggingDataMethod;
+            if (method != null)
             {
-                loggingDataMethod(sender, data);
+                method(sender, data);
             }
         }
         #endregion

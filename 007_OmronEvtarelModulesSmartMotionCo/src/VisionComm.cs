@@ -1746,9 +1746,11 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 			commLog.OutputStringLog(System.Reflection.MethodBase.GetCurrentMethod().Name);
             int itemCountMax = 0;
             // itemCountMax receives the current measurement item count from GetMeasItemCount, not
-            // the limit that GetMeasureItemCountMax returns. The result code of this call is not
-            // looked at, so the out value is used as it comes back.
-            item.GetMeasItemCount(out itemCountMax);
+            // the limit that GetMeasureItemCountMax returns. A failed count query gives -2.
+            if (item.GetMeasItemCount(out itemCountMax) != CommErr.Normal)
+            {
+                return -2;
+            }
             // Only the upper bound is checked here, and a negative itemNo passes through to the
             // index calculation. When the count is 0, every itemNo of 0 or more returns -1.
             if (itemNo >= itemCountMax)
@@ -1761,8 +1763,11 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             // 計測項目の位置決項目までの番号を計算する
             int proUnitCont = 0;
             // The number of preceding units shifts where measurement items start in the unit
-            // numbering. The result code of this call is not looked at either.
-            item.GetPreUnitCount(out proUnitCont);
+            // numbering. A failed count query gives -2 here too.
+            if (item.GetPreUnitCount(out proUnitCont) != CommErr.Normal)
+            {
+                return -2;
+            }
             
             // unit number = itemNo + preceding unit count + 1. With 3 preceding units, itemNo 0
             // asks for unit 4 and itemNo 2 for unit 6. This range starts right after the 1..3 that
@@ -1782,11 +1787,14 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         public int PositionItemJudge(int itemNo)
         {
 			commLog.OutputStringLog(System.Reflection.MethodBase.GetCurrentMethod().Name);
-            // The bound used below comes from GetPreUnitCount, the preceding-unit count, and its
-            // result code is not looked at.
+            // The bound used below comes from GetPreUnitCount, the preceding-unit count; a failed
+            // query gives -2.
             int proItemCount = 0;
             // 位置決め項目数を取得
-            item.GetPreUnitCount(out proItemCount);
+            if (item.GetPreUnitCount(out proItemCount) != CommErr.Normal)
+            {
+                return -2;
+            }
             
             // チェックNoを現物番号にする
             if (itemNo >= proItemCount)

@@ -48,10 +48,7 @@ namespace MultiScreenController
 
         protected virtual void Dispose(bool disposing)
         {
-            if (!disposing)
-            {
-                ReleaseDelegateHandles();
-            }
+            ReleaseDelegateHandles();
         }
 
         // マルチ画面を起動する
