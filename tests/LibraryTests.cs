@@ -154,6 +154,8 @@ namespace Tests
                 Assert.Equal(0, viewModel.TeachMeasureItem(1));
                 Assert.Equal(-1, viewModel.DeleteMeasureItem(3));
                 Assert.Equal(0, viewModel.DeleteMeasureItem(1));
+                int[] figure;
+                Assert.NotEqual(0, viewModel.GetOutItemFigureData("no such unit", 0, out figure));
 
                 int number;
                 double real;

@@ -3,7 +3,7 @@
 // the sensor model library calls: CurrentDispatcher and BeginInvoke(Delegate, params object[]),
 // which posts the call to the SynchronizationContext of the thread that asked for
 // CurrentDispatcher (the WinForms UI thread in the program), or to the thread pool where that
-// thread has none.
+// thread has none. As on one dispatcher thread, its calls run one at a time.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +18,8 @@ namespace System.Windows.Threading
         private static Dispatcher current;
 
         private readonly SynchronizationContext context;
+
+        private readonly object running = new object();
 
         private Dispatcher(SynchronizationContext context)
         {
@@ -40,11 +42,11 @@ namespace System.Windows.Threading
         {
             if (context != null)
             {
-                context.Post(state => Invoke(method, args), null);
+                context.Post(state => { lock (running) Invoke(method, args); }, null);
             }
             else
             {
-                ThreadPool.QueueUserWorkItem(state => Invoke(method, args));
+                ThreadPool.QueueUserWorkItem(state => { lock (running) Invoke(method, args); });
             }
         }
 
