@@ -1076,10 +1076,10 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                                 {
                                     this.loggingImage = new byte[recvLoggingImageSize];
                                     Array.Copy(recvLoggingImage, this.loggingImage, this.loggingImage.Length);
-                                    Thread th = new Thread(new ThreadStart(LoggingImageThread));
+                                    Thread th = new Thread(new ParameterizedThreadStart(LoggingImageThread));
                                     th.IsBackground = true;
                                     th.Name = "loggingImage";
-                                    th.Start();
+                                    th.Start(this.loggingImage);
                                 }
                             }
                             recvLoggingImageSize = 0;
@@ -1275,14 +1275,14 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             }
         }
 
-        private void LoggingImageThread()
+        private void LoggingImageThread(object loggingImage)
         {
             try
             {
                 commLog.OutputMemoryLog("Start LoggingImageThread()");
                 if (this.loggingImageMethod != null)
                 {
-                    this.loggingImageMethod(this.visionComm, this.loggingImage);
+                    this.loggingImageMethod(this.visionComm, (byte[])loggingImage);
                 }
                 commLog.OutputMemoryLog("Start LoggingImageThread()");
             }
