@@ -58,6 +58,7 @@ namespace Tests
             viewModel.Connect(0);
             Assert.True(Device.Eventually(() => connected));
 
+            runModeChanged = false;
             viewModel.SetRunMode(2);
             Assert.True(Device.Eventually(() => runModeChanged));
             Assert.Equal(1, viewModel.GetRunMode());
