@@ -57,8 +57,6 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
 
         private volatile int dispDataSize;
 
-        private volatile byte[] loggingImage;
-
         private volatile byte[] loggingData;
 
         private volatile byte[] optionalData;
@@ -1074,12 +1072,12 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                             {
                                 lock (this.lockLogImage)
                                 {
-                                    this.loggingImage = new byte[recvLoggingImageSize];
-                                    Array.Copy(recvLoggingImage, this.loggingImage, this.loggingImage.Length);
+                                    byte[] loggingImage = new byte[recvLoggingImageSize];
+                                    Array.Copy(recvLoggingImage, loggingImage, loggingImage.Length);
                                     Thread th = new Thread(new ParameterizedThreadStart(LoggingImageThread));
                                     th.IsBackground = true;
                                     th.Name = "loggingImage";
-                                    th.Start(this.loggingImage);
+                                    th.Start(loggingImage);
                                 }
                             }
                             recvLoggingImageSize = 0;
