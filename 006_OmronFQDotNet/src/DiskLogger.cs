@@ -34,6 +34,7 @@ namespace Omron.FQDotNet
         // UIスレッドからアクセスできるように、lockで保護する
         private readonly object lockLogDataQueue = new object();
         private Queue<IList<LoggingData>> loggingDataQueue;
+        private readonly object lockLogDataFileQueue = new object();
         private Queue<string> loggingDataFileQueue;
         #endregion
 
@@ -122,7 +123,7 @@ namespace Omron.FQDotNet
 
         public void EnqueueLoggingDataFile(string line)
         {
-            lock (this.loggingDataFileQueue)
+            lock (this.lockLogDataFileQueue)
             {
                 this.loggingDataFileQueue.Enqueue(line);  //追加する
 
@@ -435,7 +436,7 @@ namespace Omron.FQDotNet
                     {
                         Boolean bExist = File.Exists(this.loggingDataFilePath);
 
-                        lock (this.loggingDataFileQueue)
+                        lock (this.lockLogDataFileQueue)
                         using (_logWriter = new System.IO.StreamWriter(this.loggingDataFilePath, true, Encoding.Default))
                         {
                             _logWriter.Write(this.loggingDataFileQueue.Dequeue());
@@ -457,7 +458,7 @@ namespace Omron.FQDotNet
                 {
                     Boolean bExist = File.Exists(this.loggingDataFilePath);
 
-                    lock (this.loggingDataFileQueue)
+                    lock (this.lockLogDataFileQueue)
                     using (_logWriter = new System.IO.StreamWriter(this.loggingDataFilePath, true, Encoding.Default))
                     {
                         _logWriter.Write(this.loggingDataFileQueue.Dequeue());
