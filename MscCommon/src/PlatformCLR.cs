@@ -47,11 +47,7 @@ namespace MscCommon
     {
       if (MscCom_ != null)
       {
-        MscCom *MscCom__ = MscCom_;
-        if (MscCom__ != null)
-        {
-          Free(MscCom__);
-        }
+        Free(MscCom_);
         MscCom_ = null;
       }
     }
@@ -61,11 +57,11 @@ namespace MscCommon
     /// check.
     /// </summary>
     public unsafe int FindNewDevice(int* numofNewDevice, void *sensorInfo
-                                    , int* numofErrorSock, int* erorrSockList
+                                    , int* numofErrorSock, int* errorSockList
                                     , int dataLength, sbyte *buf)
     {
       return FindNewDevice_(MscCom_, numofNewDevice, (SENSOR_INFO *)sensorInfo
-                                    , numofErrorSock, erorrSockList
+                                    , numofErrorSock, errorSockList
                                     , dataLength, buf);
     }
     public unsafe int SendMSCCommand(_SOCKET_TYPE type, int* sockNo, int* commandID, int* flag
@@ -273,7 +269,7 @@ namespace MscCommon
     /// Both branches end in dispose(false): disposing goes through finalize(), which calls it
     /// directly.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       if (disposing)
       {
@@ -288,7 +284,7 @@ namespace MscCommon
       Dispose(true);
       // The native object is already released at this point, so finalization is suppressed for
       // this instance.
-      System.GC.SuppressFinalize(this);
+      GC.SuppressFinalize(this);
     }
 
     #endregion

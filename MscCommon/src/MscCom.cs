@@ -228,7 +228,7 @@ namespace MscCommon
     }
 
     private unsafe int FindNewDevice_(MscCom* com, int* numofNewDevice, SENSOR_INFO* sensorInfo
-                                      , int* numofErrorSock, int* erorrSockList
+                                      , int* numofErrorSock, int* errorSockList
                                       , int dataLength, sbyte* buf)
     {
       *numofNewDevice = 0;
