@@ -24,13 +24,13 @@ namespace Omron.FQ_Control
         //デリゲート登録用
         internal delegate void UpdateTrendGraphEventHandler();     //描画更新
         internal delegate void UpdateTrendDataEventHandler();      //計測値エリア更新
-        internal delegate bool ChackApplyItemNoEventHandler(ITEM_KIND itemKind , int newItemNo);  //適応済ユニットNoチェック
+        internal delegate bool CheckApplyItemNoEventHandler(ITEM_KIND itemKind , int newItemNo);  //適応済ユニットNoチェック
 
 
         //イベント登録
         internal event UpdateTrendGraphEventHandler UpdateTrendGraph;      //描画更新
         internal event UpdateTrendDataEventHandler UpdateTrendData;        //計測値エリア更新
-        internal event ChackApplyItemNoEventHandler CheckApplyItemNo;      //適応済ユニットNoチェック
+        internal event CheckApplyItemNoEventHandler CheckApplyItemNo;      //適応済ユニットNoチェック
 
 
         /// <summary>
