@@ -90,15 +90,13 @@ internal static unsafe partial class Module1
     // 指定したレイヤーの描画先を取得する
     internal static void* UGxTargetGet(int nIndex)
     {
-        void* target = GetLayerTarget(GetLayerControll(), nIndex);
-        return target;
+        return GetLayerTarget(GetLayerControll(), nIndex);
     }
 
     // メインウィンドウのハンドルを取得する
     internal static HWND__* GetWindowHandle()
     {
-        HWND__* handle = hWndMain;
-        return handle;
+        return hWndMain;
     }
 
     // 32bitトップダウンDIB用のBITMAPINFOを設定し、システムパレットをコピーする

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
@@ -17,7 +16,7 @@ namespace MultiScreenController
         private int controlMode_;
         private GCHandle updateDisplayDelegateHandle_;
         private GCHandle getDispDataDelegateHandle_;
-        private GCHandle controlModeChagedDelegateHandle_;
+        private GCHandle controlModeChangedDelegateHandle_;
         UpdateDisplayEventDelegate updateDisplayNativeCallback_;
         GetDispDataEventDelegate getDispDataNativeCallback_;
         ControlModeChangedEventDelegate controlModeChangedNativeCallback_;
@@ -40,9 +39,9 @@ namespace MultiScreenController
             {
                 getDispDataDelegateHandle_.Free();
             }
-            if (controlModeChagedDelegateHandle_.IsAllocated)
+            if (controlModeChangedDelegateHandle_.IsAllocated)
             {
-                controlModeChagedDelegateHandle_.Free();
+                controlModeChangedDelegateHandle_.Free();
             }
         }
 
@@ -67,7 +66,7 @@ namespace MultiScreenController
             controlModeChangedNativeCallback_ = new ControlModeChangedEventDelegate(SetControlMode);
             updateDisplayDelegateHandle_ = GCHandle.Alloc(updateDisplayNativeCallback_);
             getDispDataDelegateHandle_ = GCHandle.Alloc(getDispDataNativeCallback_);
-            controlModeChagedDelegateHandle_ = GCHandle.Alloc(controlModeChangedNativeCallback_);
+            controlModeChangedDelegateHandle_ = GCHandle.Alloc(controlModeChangedNativeCallback_);
 
             Module1.RegisterEngineCallbacks(updateDisplayNativeCallback_, getDispDataNativeCallback_, controlModeChangedNativeCallback_);
             Module1.SetLcdResolution(dispSizeX, dispSizeY);
@@ -168,37 +167,31 @@ namespace MultiScreenController
         {
             // X goes in the low 16 bits and Y in the high 16, so X must be 0..65535 or it spills
             // into Y; e.g. (100, 50) gives 50*65536 + 100 = 3276900 (0x00320064).
-            int posXY;
-            posXY = (int)(positionX);
-            posXY += (int)(positionY << 16);
+            int posXY = positionX + (positionY << 16);
             // 0x6901 marks a press; release and drag send the same packed position under 0x6902
             // and 0x6904.
-            Module1.SendHmiMessage(6, 0, 0x6901, 0, null, (uint)(posXY));
+            Module1.SendHmiMessage(6, 0, 0x6901, 0, null, (uint)posXY);
         }
 
         //画面を離した時の位置
         public unsafe void pbxMultiScreen_MouseUp(int positionX, int positionY)
         {
-            int posXY;
-            posXY = (int)(positionX);
-            posXY += (int)(positionY << 16);
-            Module1.SendHmiMessage(6, 0, 0x6902, 0, null, (uint)(posXY));
+            int posXY = positionX + (positionY << 16);
+            Module1.SendHmiMessage(6, 0, 0x6902, 0, null, (uint)posXY);
         }
 
         //指をタッチパネルの上で動かしているとき
         public unsafe void pbxMultiScreen_MouseMove(int positionX, int positionY)
         {
-            int posXY;
-            posXY = (int)(positionX);
-            posXY += (int)(positionY << 16);
-            Module1.SendHmiMessage(6, 0, 0x6904, 0, null, (uint)(posXY));
+            int posXY = positionX + (positionY << 16);
+            Module1.SendHmiMessage(6, 0, 0x6904, 0, null, (uint)posXY);
         }
 
 
         public unsafe void pbxMultiScreen_KeyDown(int keyCode)
         {
             // The key code is sent whole as the value, with no position packing.
-            Module1.SendHmiMessage(6, 0, 0x6903, 0, null, (uint)(keyCode));
+            Module1.SendHmiMessage(6, 0, 0x6903, 0, null, (uint)keyCode);
         }
 
     }
