@@ -91,7 +91,7 @@ namespace FQ2_Simulator {
         private System.Windows.Forms.ToolStripMenuItem TSMItfOpen;
         private System.Windows.Forms.ToolStripMenuItem TSMIfq2Close;
         private System.Windows.Forms.ToolStripMenuItem TSMISetting;
-        private System.Windows.Forms.ToolStripMenuItem TSMILangage;
+        private System.Windows.Forms.ToolStripMenuItem TSMILanguage;
         private System.Windows.Forms.ToolTip toolTip1;
         private System.Windows.Forms.PictureBox pbxSplash;
         private FQ2_SoftwareCommon.ButtonTF btnImageBefore;
@@ -195,7 +195,7 @@ namespace FQ2_Simulator {
             this.TSMItfOpen = new System.Windows.Forms.ToolStripMenuItem();
             this.TSMIfq2Close = new System.Windows.Forms.ToolStripMenuItem();
             this.TSMISetting = new System.Windows.Forms.ToolStripMenuItem();
-            this.TSMILangage = new System.Windows.Forms.ToolStripMenuItem();
+            this.TSMILanguage = new System.Windows.Forms.ToolStripMenuItem();
             this.coreRA1 = new Omron.FQ_Control.CoreRA(this.components);
             this.chkJudgeStop = new System.Windows.Forms.CheckBox();
             this.cmbJudgeStop = new System.Windows.Forms.ComboBox();
@@ -277,17 +277,17 @@ namespace FQ2_Simulator {
             // TSMISetting
             //
             this.TSMISetting.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.TSMILangage});
+                this.TSMILanguage});
             this.TSMISetting.Name = "TSMISetting";
             this.TSMISetting.Size = new System.Drawing.Size(76, 22);
             this.TSMISetting.Text = "Language";
             //
-            // TSMILangage
+            // TSMILanguage
             //
-            this.TSMILangage.Name = "TSMILangage";
-            this.TSMILangage.Size = new System.Drawing.Size(176, 22);
-            this.TSMILangage.Text = "Language setting";
-            this.TSMILangage.Click += new System.EventHandler(this.TSMILangage_Click);
+            this.TSMILanguage.Name = "TSMILanguage";
+            this.TSMILanguage.Size = new System.Drawing.Size(176, 22);
+            this.TSMILanguage.Text = "Language setting";
+            this.TSMILanguage.Click += new System.EventHandler(this.TSMILanguage_Click);
             //
             // coreRA1
             //
@@ -982,9 +982,9 @@ namespace FQ2_Simulator {
 
                 fileImageCount = fileList.Count;
 
-                for (int addtmp = 0; addtmp < fileImageCount; addtmp++) {
-                    if (fileList[addtmp] == fileName) {
-                        fileImageNo = addtmp;
+                for (int index = 0; index < fileImageCount; index++) {
+                    if (fileList[index] == fileName) {
+                        fileImageNo = index;
                         break;
                     }
                 }
@@ -1188,7 +1188,7 @@ namespace FQ2_Simulator {
         /// </summary>
         /// <returns>0～の値は成功。-1=失敗。</returns>
         private int CreateSensingProcess() {
-            bool isError = false;
+            bool isStarted = false;
 
             try {
                 this.sensingProcess = new Process();
@@ -1206,7 +1206,7 @@ namespace FQ2_Simulator {
                 this.RegistFirewallException(this.sensingProcess.StartInfo.FileName, EXENAME_SENSINGSIM);
 
                 // 擬似センシングソフトを起動
-                isError = this.sensingProcess.Start();
+                isStarted = this.sensingProcess.Start();
                 // There is a half-second pause after the start, before the caller creates the
                 // multi-screen controller.
                 Thread.Sleep(500);
@@ -1215,10 +1215,10 @@ namespace FQ2_Simulator {
                 return -1;
 
             } finally {
-                // isError holds the result of Process.Start, so it is true when a new process
+                // isStarted holds the result of Process.Start, so it is true when a new process
                 // started. If Start returned false or anything above threw, the finally block
                 // removes any process left behind.
-                if (isError == false) {
+                if (isStarted == false) {
                     this.DeleteSensingProcess(true);
                 }
             }
@@ -1943,7 +1943,7 @@ namespace FQ2_Simulator {
         /// </summary>
         /// <param name="sender">メッセージ送信元。</param>
         /// <param name="e">イベント発生引数。</param>
-        private void TSMILangage_Click(object sender, EventArgs e) {
+        private void TSMILanguage_Click(object sender, EventArgs e) {
             FQ2_SoftwareCommon.LanguageSettingForm f = new FQ2_SoftwareCommon.LanguageSettingForm(language);
             f.ShowInTaskbar = false;
             f.TopMost = true;
@@ -2006,8 +2006,8 @@ namespace FQ2_Simulator {
         private void UpdatePicture(Bitmap bmp) {
             // BeginInvoke runs the controller's UpdatePicture on the UI thread and returns without
             // waiting, so the thread raising the event is not blocked.
-            UpdatePictureEventHandler upicturehandle = new UpdatePictureEventHandler(this.mscCLR.UpdatePicture);
-            this.BeginInvoke(upicturehandle, new object[] { bmp });
+            UpdatePictureEventHandler updatePictureHandler = new UpdatePictureEventHandler(this.mscCLR.UpdatePicture);
+            this.BeginInvoke(updatePictureHandler, new object[] { bmp });
         }
     }
 }

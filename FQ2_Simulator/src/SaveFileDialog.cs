@@ -210,17 +210,17 @@ namespace FQ2_Simulator
         /// </summary>
         private void CreateSaveFolder(string sensorName)
         {
-            string defaultPath03 = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\OMRON FQ\SDCard" + @"\" + sensorName;
+            string sensorFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\OMRON FQ\SDCard" + @"\" + sensorName;
             try
             {
-                System.IO.Directory.CreateDirectory(defaultPath03 + @"\" + @"SCN");
-                System.IO.Directory.CreateDirectory(defaultPath03 + @"\" + @"SGP");
-                System.IO.Directory.CreateDirectory(defaultPath03 + @"\" + @"CLB");
-                System.IO.Directory.CreateDirectory(defaultPath03 + @"\" + @"CGP");
-                System.IO.Directory.CreateDirectory(defaultPath03 + @"\" + @"DIC");
-                System.IO.Directory.CreateDirectory(defaultPath03 + @"\" + @"DGP");
-                System.IO.Directory.CreateDirectory(defaultPath03 + @"\" + @"SYD");
-                System.IO.Directory.CreateDirectory(defaultPath03 + @"\" + @"BKD");
+                System.IO.Directory.CreateDirectory(sensorFolder + @"\" + @"SCN");
+                System.IO.Directory.CreateDirectory(sensorFolder + @"\" + @"SGP");
+                System.IO.Directory.CreateDirectory(sensorFolder + @"\" + @"CLB");
+                System.IO.Directory.CreateDirectory(sensorFolder + @"\" + @"CGP");
+                System.IO.Directory.CreateDirectory(sensorFolder + @"\" + @"DIC");
+                System.IO.Directory.CreateDirectory(sensorFolder + @"\" + @"DGP");
+                System.IO.Directory.CreateDirectory(sensorFolder + @"\" + @"SYD");
+                System.IO.Directory.CreateDirectory(sensorFolder + @"\" + @"BKD");
             }
             catch
             {
@@ -232,42 +232,42 @@ namespace FQ2_Simulator
         /// </summary>
         private string CreateDefaultPath(string sensorName)
         {
-            string defaultPath02 = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\OMRON FQ\SDCard" + @"\" + sensorName;
-            string defaultPath01 = defaultPath02;
+            string sensorFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\OMRON FQ\SDCard" + @"\" + sensorName;
+            string defaultPath = sensorFolder;
 
             if (saveFileType == SAVEDATATYPE.SCNDATA)
             {
-                defaultPath01 = defaultPath02 + @"\" + @"SCN" + @"\" + "Scene.scn";
+                defaultPath = sensorFolder + @"\" + @"SCN" + @"\" + "Scene.scn";
             }
             else if (saveFileType == SAVEDATATYPE.SGPDATA)
             {
-                defaultPath01 = defaultPath02 + @"\" + @"SGP" + @"\" + "SceneGroup.sgp";
+                defaultPath = sensorFolder + @"\" + @"SGP" + @"\" + "SceneGroup.sgp";
             }
             else if (saveFileType == SAVEDATATYPE.CLBDATA)
             {
-                defaultPath01 = defaultPath02 + @"\" + @"CLB" + @"\" + "Calibration.clb";
+                defaultPath = sensorFolder + @"\" + @"CLB" + @"\" + "Calibration.clb";
             }
             else if (saveFileType == SAVEDATATYPE.CGPDATA)
             {
-                defaultPath01 = defaultPath02 + @"\" + @"CGP" + @"\" + "CalibrationGroup.cgp";
+                defaultPath = sensorFolder + @"\" + @"CGP" + @"\" + "CalibrationGroup.cgp";
             }
             else if (saveFileType == SAVEDATATYPE.DICDATA)
             {
-                defaultPath01 = defaultPath02 + @"\" + @"DIC" + @"\" + "Dictionary.dic";
+                defaultPath = sensorFolder + @"\" + @"DIC" + @"\" + "Dictionary.dic";
             }
             else if (saveFileType == SAVEDATATYPE.DGPDATA)
             {
-                defaultPath01 = defaultPath02 + @"\" + @"DGP" + @"\" + "DictionaryAll.dgp";
+                defaultPath = sensorFolder + @"\" + @"DGP" + @"\" + "DictionaryAll.dgp";
             }
             else if (saveFileType == SAVEDATATYPE.SYDDATA)
             {
-                defaultPath01 = defaultPath02 + @"\" + @"SYD" + @"\" + "SensorSys.syd";
+                defaultPath = sensorFolder + @"\" + @"SYD" + @"\" + "SensorSys.syd";
             }
             else if (saveFileType == SAVEDATATYPE.BKDDATA)
             {
-                defaultPath01 = defaultPath02 + @"\" + @"BKD" + @"\" + "SensorAll.bkd";
+                defaultPath = sensorFolder + @"\" + @"BKD" + @"\" + "SensorAll.bkd";
             }
-            return defaultPath01;
+            return defaultPath;
         }
 
         private void btnFilePathSetting_Click(object sender, System.EventArgs e)
