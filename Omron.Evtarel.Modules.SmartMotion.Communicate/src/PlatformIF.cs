@@ -51,7 +51,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
         /// sensorInfo is copied into a native struct, passed to the native call and copied back. If
         /// an exception occurs first, the caller's sensorInfo is left unchanged.
         /// </summary>
-        internal int FindNewDevice(out int numofNewDevice, ref SENSOR_INFO sensorInfo, out int numofErrorSock, ref int[] erorrSockList, int dataLength, byte[] buf)
+        internal int FindNewDevice(out int numofNewDevice, ref SENSOR_INFO sensorInfo, out int numofErrorSock, ref int[] errorSockList, int dataLength, byte[] buf)
         {
             // The outputs are zeroed before the try so the failure path still returns defined
             // values.
@@ -68,10 +68,10 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
                     // Out and ref arguments can refer to heap storage, so they are pinned for the
                     // native call. A null or empty array pins as a null pointer.
                     fixed (int* NODP = &numofNewDevice, NES = &numofErrorSock)
-                    fixed (int* eSL = erorrSockList)
+                    fixed (int* eSL = errorSockList)
                     fixed (byte* unsafeBufp = buf)
                     {
-                        // Only pointers go to the native side for erorrSockList and buf. The
+                        // Only pointers go to the native side for errorSockList and buf. The
                         // arrays' lengths are not passed, apart from dataLength.
                         int ret = MscCom_.FindNewDevice(NODP, &rcvInfo, NES, eSL, dataLength, ((sbyte*)unsafeBufp));
                         CopySensorInfo(ref rcvInfo, out sensorInfo);

@@ -2062,7 +2062,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             return commModule.SetCommModuleParameter(commID, sysNo, data);
 		}
 		/// <summary>
-		/// 通信モジュールの設定パラメータを取得(IP Adress)
+		/// 通信モジュールの設定パラメータを取得(IP Address)
 		/// </summary>
 		/// <param name="commID">取得する通信モジュールの対象IDを指定。</param>
 		/// <param name="sysNo">設定するパラメータのコマンドNoを指定(参照)。</param>
@@ -2074,7 +2074,7 @@ namespace Omron.Evtarel.Modules.SmartMotion.Communicate
             return commModule.GetCommModuleParameter(commID, sysNo, out IPAddress);
 		}
 		/// <summary>
-		/// 通信モジュールの設定パラメータを設定(IP Adress)
+		/// 通信モジュールの設定パラメータを設定(IP Address)
 		/// </summary>
 		/// <param name="commID">取得する通信モジュールの対象IDを指定。</param>
 		/// <param name="sysNo">設定するパラメータのコマンドNoを指定(参照)。</param>
