@@ -816,7 +816,7 @@ namespace Omron.FQDotNet
                 foreach (var trendData in trendLogData) // 時刻のデータを表示するループ
                 {
                     int logDataCount = 0;
-                    foreach (var trendData2 in trendData.ProcessUnitLoggingDataList) // 項目一つ分のデータを表示するループ
+                    foreach (var unitLoggingData in trendData.ProcessUnitLoggingDataList) // 項目一つ分のデータを表示するループ
                     {
                         // The scan stops once all three lines are filled. This check runs per unit
                         // entry, not per record.
@@ -826,7 +826,7 @@ namespace Omron.FQDotNet
                         }
                         if (!trend0 && offset[0] <= logDataCount && logDataCount < offset[0] + max[0] && max[0] != 0)
                         {
-                            if (trendGraphWindowInfo.ItemNo[0] == trendData2.ProcessUnitNo && trendGraphWindowInfo.DataNo[0] == trendData2.ReferenceNo)
+                            if (trendGraphWindowInfo.ItemNo[0] == unitLoggingData.ProcessUnitNo && trendGraphWindowInfo.DataNo[0] == unitLoggingData.ReferenceNo)
                             {
                                 // When IsMultiDataNo is set, matching entries are skipped until
                                 // MultiDataNo of them have been passed, so the (MultiDataNo+1)-th
@@ -838,14 +838,14 @@ namespace Omron.FQDotNet
                                 }
                                 else
                                 {
-                                    trendGraphWindowInfo.DisplayData[0][(trendCount - 1)] = trendData2.Data;
+                                    trendGraphWindowInfo.DisplayData[0][(trendCount - 1)] = unitLoggingData.Data;
                                     trend0 = true;
                                 }
                             }
                         }
                         if (!trend1 && offset[1] <= logDataCount && logDataCount < offset[1] + max[1] && max[1] != 0)
                         {
-                            if (trendGraphWindowInfo.ItemNo[1] == trendData2.ProcessUnitNo && trendGraphWindowInfo.DataNo[1] == trendData2.ReferenceNo)
+                            if (trendGraphWindowInfo.ItemNo[1] == unitLoggingData.ProcessUnitNo && trendGraphWindowInfo.DataNo[1] == unitLoggingData.ReferenceNo)
                             {
                                 if ((i_CurrentDataCount[1] != trendGraphWindowInfo.MultiDataNo[1]) && (trendGraphWindowInfo.IsMultiDataNo[1]))
                                 {
@@ -853,14 +853,14 @@ namespace Omron.FQDotNet
                                 }
                                 else
                                 {
-                                    trendGraphWindowInfo.DisplayData[1][(trendCount - 1)] = trendData2.Data;
+                                    trendGraphWindowInfo.DisplayData[1][(trendCount - 1)] = unitLoggingData.Data;
                                     trend1 = true;
                                 }
                             }
                         }
                         if (!trend2 && offset[2] <= logDataCount && logDataCount < offset[2] + max[2] && max[2] != 0)
                         {
-                            if (trendGraphWindowInfo.ItemNo[2] == trendData2.ProcessUnitNo && trendGraphWindowInfo.DataNo[2] == trendData2.ReferenceNo)
+                            if (trendGraphWindowInfo.ItemNo[2] == unitLoggingData.ProcessUnitNo && trendGraphWindowInfo.DataNo[2] == unitLoggingData.ReferenceNo)
                             {
                                 if ((i_CurrentDataCount[2] != trendGraphWindowInfo.MultiDataNo[2]) && (trendGraphWindowInfo.IsMultiDataNo[2]))
                                 {
@@ -868,7 +868,7 @@ namespace Omron.FQDotNet
                                 }
                                 else
                                 {
-                                    trendGraphWindowInfo.DisplayData[2][(trendCount - 1)] = trendData2.Data;
+                                    trendGraphWindowInfo.DisplayData[2][(trendCount - 1)] = unitLoggingData.Data;
                                     trend2 = true;
                                 }
                             }
